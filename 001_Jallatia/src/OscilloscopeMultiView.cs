@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using System.Management;
 using System.Windows.Forms;
-using Input;
 
 namespace Jallatia
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
-using GenericInput;
 
 
 namespace Jallatia

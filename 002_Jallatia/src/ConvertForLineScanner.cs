@@ -61,8 +61,8 @@ namespace Jallatia
                 // The last two rows are not scaled; only pixel rows are masked and divided.
                 if (i < (data.GetLength(0) - 2))
                 {
-                    // The mask clears bits 23 and 19 before dividing; _divider must not be zero.
-                    DataArray[i, 0] = ((DataArray[i, 0] & 0xFF77FFFF) / _divider);
+                    // The mask clears bit 23 before dividing; _divider must not be zero.
+                    DataArray[i, 0] = ((DataArray[i, 0] & 0xFF7FFFFF) / _divider);
                 }
 
                 if (i < 7)//data pixels
@@ -146,7 +146,7 @@ namespace Jallatia
                 //convert whole array
                 if (i < (data.GetLength(0) - 2))
                 {
-                    DataArray[i, 0] = ((DataArray[i, 0] & 0xFF77FFFF) / _divider);
+                    DataArray[i, 0] = ((DataArray[i, 0] & 0xFF7FFFFF) / _divider);
                 }
                 // Unsigned subtraction wraps below 0x4000, and the int and short casts then give
                 // the negative value; for example 0x3FFF becomes -1.

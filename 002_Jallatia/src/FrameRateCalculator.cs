@@ -39,9 +39,8 @@ namespace Jallatia
                 sum = (double)(times[times.GetLength(0) - 1] - times[0]);
                 sum *= (1 / (double)freq);
             }
-            // Dividing by 100 rather than 99 intervals gives a rate 1% low: 99 frames spaced 10 ms
-            // apart read 101 Hz, not 100.
-            sum /= times.GetLength(0);
+            // 100 timestamps span 99 intervals.
+            sum /= times.GetLength(0) - 1;
 
             double tempFrq = 1 / sum;
             double averageFrq = 0;

@@ -170,9 +170,9 @@ namespace Jallatia
                 }
 
 
-                // Restores the frame counter (+32768) and the emitter state (+16384) into the last
+                // Restores the frame counter and the emitter state (+16384 each) into the last
                 // two output rows.
-                outBuffer[data.GetLength(0)-2, 0] = dataShort[data.GetLength(0)-2, 0] + 32768;
+                outBuffer[data.GetLength(0)-2, 0] = dataShort[data.GetLength(0)-2, 0] + 16384;
                 outBuffer[data.GetLength(0)-1, 0] = dataShort[data.GetLength(0)-1, 0] + 16384;
 
                 if (outEvent != null)

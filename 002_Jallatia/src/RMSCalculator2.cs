@@ -45,9 +45,9 @@ namespace Jallatia
             object[,] outBuffer = new object[data.GetLength(0), 1];
 
             
-            // The second-to-last row carries the frame number offset by -32768, and the last row
-            // carries the emitter state offset by -16384.
-            FrameNumber = (ushort)(inValues[data.GetLength(0) - 2, 0] + 32768);
+            // The second-to-last row carries the frame number and the last row the emitter state,
+            // each offset by -16384.
+            FrameNumber = (ushort)(inValues[data.GetLength(0) - 2, 0] + 16384);
             
             PrevEmitterState[0] = PrevEmitterState[1];
             PrevEmitterState[1] = (short)(inValues[data.GetLength(0) - 1, 0] + 16384);

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using AForge.Math;
-using AForge.Math.Geometry;
 
 namespace Jallatia
 {
@@ -236,74 +234,69 @@ namespace Jallatia
         /// <summary>
         /// get and set the stored width used for calculating the rolling average filter
         /// </summary>
-        /// <param name="InValue"></param>
-        public void set_RMSFilterWidth(uint InValue)
+        public uint RMSFilterWidth
         {
-            // Clearing the window avoids averaging readings taken at a different width into the
-            // new one.
-            for (uint i = 0; i < SignalFilterArray.GetLength(0); i++)
+            set
             {
-                SignalFilterArray[i, 0] = 0;
-                SignalFilterArray[i, 1] = 0;
+                // Clearing the window avoids averaging readings taken at a different width into the
+                // new one.
+                for (uint i = 0; i < SignalFilterArray.GetLength(0); i++)
+                {
+                    SignalFilterArray[i, 0] = 0;
+                    SignalFilterArray[i, 1] = 0;
+                }
+                BeerLambertCoffsPropsDefinition.Beer_RMSWindow = value;
+                RMS_Filter_Width = BeerLambertCoffsPropsDefinition.Beer_RMSWindow;
             }
-            BeerLambertCoffsPropsDefinition.Beer_RMSWindow = InValue;
-            RMS_Filter_Width = BeerLambertCoffsPropsDefinition.Beer_RMSWindow;
-        }
-
-        /// <summary>
-        /// get and set the stored width used for calculating the rolling average filter
-        /// </summary>
-        public uint get_RMSFilterWidth()
-        {
-            return BeerLambertCoffsPropsDefinition.Beer_RMSWindow;
+            get
+            {
+                return BeerLambertCoffsPropsDefinition.Beer_RMSWindow;
+            }
         }
 
 
         /// <summary>
         /// get and set the stored output width used for calculating the moving average filter, after filtering is completed.
         /// </summary>
-        public void set_RMSFilterWidthMultiplier(uint InValue)
+        public uint RMSFilterWidthMultiplier
         {
-            for (uint i = 0; i < SignalFilterArray.GetLength(0); i++)
+            set
             {
-                SignalFilterArray[i, 0] = 0;
-                SignalFilterArray[i, 1] = 0;
+                for (uint i = 0; i < SignalFilterArray.GetLength(0); i++)
+                {
+                    SignalFilterArray[i, 0] = 0;
+                    SignalFilterArray[i, 1] = 0;
+                }
+                RMS_Filter_Width_Multiplier = value;
             }
-            RMS_Filter_Width_Multiplier = InValue;
-        }
-
-
-        /// <summary>
-        /// get and set the stored output width used for calculating the moving average filter, after filtering is completed. 
-        /// </summary>
-        public uint get_RMSFilterWidthMultiplier()
-        {
-            return RMS_Filter_Width_Multiplier;
+            get
+            {
+                return RMS_Filter_Width_Multiplier;
+            }
         }
 
         /// <summary>
         /// get and set the stored output width used for calculating the moving average filter, after filtering is completed.
         /// </summary>
-        public void set_ConcOutputAvgWidth(uint MovingAvgWidth)
+        public uint ConcOutputAvgWidth
         {
-            //zero buffer
-            for (int i = 0; i < ConcOutputArray.GetLength(0); i++)
+            set
             {
-                ConcOutputArray[i] = 0;
+                //zero buffer
+                for (int i = 0; i < ConcOutputArray.GetLength(0); i++)
+                {
+                    ConcOutputArray[i] = 0;
 
+                }
+                // Resetting the counter withholds output until the cleared buffer has refilled at the
+                // new width.
+                RestrictOutputCheck = 0;
+                BeerLambertCoffsPropsDefinition.Beer_OutputMovingAvg = value;
             }
-            // Resetting the counter withholds output until the cleared buffer has refilled at the
-            // new width.
-            RestrictOutputCheck = 0;
-            BeerLambertCoffsPropsDefinition.Beer_OutputMovingAvg = MovingAvgWidth;
-        }
-
-        /// <summary>
-        /// get and set the stored output width used for calculating the moving average filter, after filtering is completed. 
-        /// </summary>
-        public uint get_ConcOutputAvgWidth()
-        {
-            return BeerLambertCoffsPropsDefinition.Beer_OutputMovingAvg;
+            get
+            {
+                return BeerLambertCoffsPropsDefinition.Beer_OutputMovingAvg;
+            }
         }
 
         #endregion getter/setter

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using AForge.Math;
-using AForge.Math.Geometry;
 
 namespace Jallatia
 {
@@ -121,21 +119,26 @@ namespace Jallatia
 
                         // The offset 16384 keeps the unsigned result above zero when the sample
                         // falls below the fitted line.
-                        dataCorrected[sgCounter, i] = dataAcquired[sgCounter, i + 50] + 16384 - sinefit[sgCounter, i];
+                        dataCorrected[sgCounter, i] = dataAcquired[sgCounter, i + _EmitterPeriod_ms / 2] + 16384 - sinefit[sgCounter, i];
 
                     }
 
                 }
                 else
                 {
-                    // Rows with a zero flag are passed through with the same 50-sample shift but
+                    // Rows with a zero flag are passed through with the same half-period shift but
                     // without drift removal.
                     for (int i = 0; i < (dataCorrected.GetLength(1)); i++)
                     {
-                        dataCorrected[sgCounter, i] = dataAcquired[sgCounter, i + 50];
+                        dataCorrected[sgCounter, i] = dataAcquired[sgCounter, i + _EmitterPeriod_ms / 2];
 
                     }
                 }
+            }
+
+            if (outEvent != null)
+            {
+                outEvent(dataCorrected, time);
             }
         }
     }

@@ -218,23 +218,6 @@ namespace Jallatia
                             EmitterActive = true;
                             }
 
-                        // DataCounter only counts samples whose value differs from
-                        // PrevEmitterState and stops at WindowWidth, so it never exceeds the
-                        // window size.
-                        if (WindowedData[i, WindowWidth - 1] != PrevEmitterState && DataCounter < WindowWidth)
-                        {
-                            DataCounter = DataCounter + 1;
-                        }
-                       
-                        // Once the window holds WindowWidth counted samples, the timeout is
-                        // stopped so a late tick cannot also set the time-limit flag.
-                        if (DataCounter == WindowWidth)
-                        {
-                            aTimer.Elapsed -= OnTimedEvent;
-                            aTimer.Enabled = false;
-                            DataWindowFull = true;
-                        }
-
                         /*Data saturation check on data for all channels but not the counter or the emitter*/
                         if (i < 7)
                         {
@@ -246,10 +229,18 @@ namespace Jallatia
                             }
                         }
                     }
+                    PrevEmitterState = ArrayData[(NumberOfDataLocations - 1), 0];
 
-                    // Covers channels 0 to 6 (NumberOfDataLocations - 2 = 7). Each pass overwrites
-                    // SaturationsInRecord, so only channel 6 decides its final value, while any
-                    // saturated channel resets DataCounter and the window must refill.
+                    // DataCounter counts frames and stops at WindowWidth, so it never exceeds the
+                    // window size.
+                    if (DataCounter < WindowWidth)
+                    {
+                        DataCounter = DataCounter + 1;
+                    }
+
+                    // Covers channels 0 to 6 (NumberOfDataLocations - 2 = 7). Any saturated
+                    // channel marks the record and resets DataCounter, so the window must refill.
+                    SaturationsInRecord = false;
                     for (int i = 0; i < NumberOfDataLocations - 2; i++)
                     {
                         if (SaturationCheckCounters[i] != 0)
@@ -258,15 +249,19 @@ namespace Jallatia
                             DataCounter = 0;
                         }
 
-                        else
-                        {
-                            SaturationsInRecord = false;
-                        }
-
                         // Counters are cleared every sample, so saturation is judged per sample,
                         // not accumulated.
                         SaturationCheckCounters[i] = 0;
 
+                    }
+
+                    // Once the window holds WindowWidth counted samples, the timeout is
+                    // stopped so a late tick cannot also set the time-limit flag.
+                    if (DataCounter == WindowWidth)
+                    {
+                        aTimer.Elapsed -= OnTimedEvent;
+                        aTimer.Enabled = false;
+                        DataWindowFull = true;
                     }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
-using Jallatia.Util;
 
 namespace Jallatia
 {

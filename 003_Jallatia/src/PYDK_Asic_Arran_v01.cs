@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.Threading;
 using System.Timers;
-using AppResourcesLib;
 
 namespace Jallatia
 {

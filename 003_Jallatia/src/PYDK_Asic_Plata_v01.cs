@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.Threading;
-using AviewerLibrary;
 
 namespace Jallatia
 {

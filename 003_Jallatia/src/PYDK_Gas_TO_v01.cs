@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.Threading;
-using AviewerLibrary;
 
 namespace Jallatia
 {

@@ -1,4 +1,3 @@
-using AppResourcesLib;
 using System;
 using System.IO.Ports;
 using System.Resources;

@@ -2,10 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using AppResourcesLib;
-using GenericInput;
-using GenericLibraries;
-using GenericOutput;
 using System.IO;
 
 namespace Jallatia

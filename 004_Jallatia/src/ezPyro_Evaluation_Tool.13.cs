@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GenericLibraries;
-using GenericInput;
-using GenericOutput;
 
 
 namespace Jallatia

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Resources;
 using System.Drawing.Imaging;
-using Values;
-using Common;
 
 namespace Jallatia
 {

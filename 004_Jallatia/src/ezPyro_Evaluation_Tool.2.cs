@@ -7,9 +7,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
-using Outp = Jallatia.GenericOutput;
-using AppRes = AppResourcesLib.AppResources;
-using Jallatia.GenericLibraries;
 
 #endregion
 

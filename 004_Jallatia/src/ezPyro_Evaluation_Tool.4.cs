@@ -5,10 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
 using System.Security.Principal;
-using GenericInput;
-using GenericOutput;
-using AppResourcesLib;
-using GenericLibraries;
 
 namespace Jallatia
 {

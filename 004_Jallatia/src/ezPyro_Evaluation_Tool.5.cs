@@ -11,10 +11,6 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 
-using Detectors;
-using Diagnostics;
-using GenericOutput;
-using GenericPlot;
 
 namespace Jallatia
 {

@@ -1,5 +1,3 @@
-using ArranUserLibrary;
-using AppResourcesLib;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -7,9 +5,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using GraphLibrary;
-using GraphEditor;
-using UserElements;
 
 namespace Jallatia
 {

@@ -1,9 +1,5 @@
 namespace Jallatia
 {
-    using AppResourcesLib;
-    using GenericInput;
-    using GenericLibraries;
-    using GenericOutput;
     using Microsoft.Win32;
     using System;
     using System.Drawing;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO.Ports;
-using GenericOutput;
-using GenericInput;
-using AppResourcesLib;
 using System.Threading;
 
 namespace Jallatia

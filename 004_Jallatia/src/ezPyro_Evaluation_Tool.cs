@@ -1,13 +1,10 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using GenericInput;
-using GenericOutput;
 using Microsoft.Win32;
 using System.IO;
 using System.Threading;
 using System.Drawing;
-using GenericLibraries;
 namespace Jallatia
 {
     public partial class ezPyro_Evaluation_Tool : Form
