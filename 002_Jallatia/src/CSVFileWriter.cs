@@ -134,10 +134,12 @@ namespace Jallatia
                 if (_coloumTitles == null)
                 {
                     string titles = "";
+                    if (writeTimeofDayColoum == true)
+                    {
+                        titles += "Time of Day" + csvSplit;
+                    }
                     if (writeTimeColoum == true)
                     {
-                        // Generated titles have no time-of-day column, so when that column is
-                        // written, the titles are offset by one against the data.
                         titles += "Approximate Time (ms)" + csvSplit;
                     }
 

@@ -73,8 +73,9 @@ namespace Jallatia
 
                 if ((DataIdx = (short)(DataIdx + 1)) >= RMSWindowWidth)
                 {
-                    // The window grows one slot per wrap until it reaches periods * samples. While
-                    // it grows, DataIdx keeps counting up into the fresh slots.
+                    // The window grows one slot per frame until it reaches periods * samples. While
+                    // it grows, DataIdx keeps counting up into the fresh slots; it wraps once the
+                    // window is full.
                     if (RMSWindowWidth < (this.rmsWindowSize * this.SamplesPerEmitterPeriod) )
                     {
                         RMSWindowWidth++;
@@ -88,7 +89,7 @@ namespace Jallatia
                             RMSWindowWidth = 5000;
                         }
                     }
-                    else
+                    if (RMSWindowWidth >= (this.rmsWindowSize * this.SamplesPerEmitterPeriod))
                     {
                         DataIdx = 0;
                         // The window shrinks after the period got shorter. The sum is recomputed
