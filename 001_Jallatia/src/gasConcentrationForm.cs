@@ -64,6 +64,7 @@ namespace Jallatia
             inEventConc = new DataArrivedEvent(updateLabels);
             toConc = new ToConcentration();
             toShorts = new ConvertSamples_Arran();
+            toShorts.setDivider = (uint)SamplingPeriod;
             toRMSPeriod = new RMSPerPeriodCalculator();
             toRMSRolling = new RMSCalculator2();
             toFrameRate = new FrameRateCalculator();
@@ -369,7 +370,7 @@ namespace Jallatia
             String a = a_Box.Text;
             String b = b_Box.Text;
             String c = c_Box.Text;
-            System.IO.FileStream fs = new System.IO.FileStream(Filename, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+            System.IO.FileStream fs = new System.IO.FileStream(Filename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
             using (StreamWriter sw = new StreamWriter(fs))
             {
                 // This header and the footer line must match the strings compared in loadCoffData

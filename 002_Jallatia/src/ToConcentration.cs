@@ -250,7 +250,7 @@ namespace Jallatia
             }
             get
             {
-                return BeerLambertCoffsPropsDefinition.Beer_RMSWindow;
+                return RMS_Filter_Width;
             }
         }
 
