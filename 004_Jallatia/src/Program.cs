@@ -16,7 +16,7 @@ namespace Jallatia
             // Must run before any window is created.
             Application.SetCompatibleTextRenderingDefault(false);
             // Set before the window is built, so it starts with these values.
-            SensorConfiguration.Instance.BoardNumber = SensorConfiguration.BoardType.TougSV_Am;
+            SensorConfiguration.Instance.BoardNumber = SensorConfiguration.BoardType.SensorEvalTool;
             brand.BrandType = Branding.BrandTypes.Zalridex;
             Application.Run(new ezPyro_Evaluation_Tool());
         }

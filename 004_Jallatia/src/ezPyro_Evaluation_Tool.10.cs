@@ -364,7 +364,7 @@ namespace Jallatia
                         // The dialog's scope is attached to the live data event only while the
                         // dialog is open. It is detached again below so the closed dialog stops
                         // receiving updates.
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         myWUP.Text = myWUP.Text + "- Sensor " + Convert.ToString(DeviceSelected + 1);
                         retval = myWUP.ShowDialog();
 
@@ -383,7 +383,7 @@ namespace Jallatia
                             writeRegWUP();
 
                         }
-                        toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                        toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
 
                     }
                     else if (MultiProgrammingMode == true)
@@ -391,7 +391,7 @@ namespace Jallatia
                         //do the same as above but in order to edit all WUPs 
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         retval = myWUP.ShowDialog();
 
                         if (retval == DialogResult.OK)
@@ -411,7 +411,7 @@ namespace Jallatia
 
                         }
                         DeviceSelected = oldDeviceSelected;
-                        toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                        toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                     }
                     // A clone is restored rather than the saved array itself, so later changes to
                     // Config cannot alter the saved copy.
@@ -490,7 +490,7 @@ namespace Jallatia
                         //save temp WUP to WUP-screen
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         myWUP.Text = myWUP.Text + "- Sensor " + Convert.ToString(DeviceSelected + 1);
                         retval = myWUP.ShowDialog();
 
@@ -508,7 +508,7 @@ namespace Jallatia
                             writeRegWUP();
 
                         }
-                        toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                        toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         // Both DeviceSelected and SelectedDevice return to the sensor that was
                         // selected before the click.
                         DeviceSelected = oldDeviceSelected;
@@ -519,7 +519,7 @@ namespace Jallatia
                         //do the same as above but in order to edit all WUPs 
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         retval = myWUP.ShowDialog();
 
                         if (retval == DialogResult.OK)
@@ -536,7 +536,7 @@ namespace Jallatia
                             Detector.SelectedDevice = DeviceSelected;
                             fillWUP(oldWUP);
                             writeRegWUP();
-                            toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                            toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         }
                         DeviceSelected = oldDeviceSelected;
                     }
@@ -609,7 +609,7 @@ namespace Jallatia
                         //save temp WUP to WUP-screen
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         myWUP.Text = myWUP.Text + "- Sensor " + Convert.ToString(DeviceSelected + 1);
                         retval = myWUP.ShowDialog();
 
@@ -625,7 +625,7 @@ namespace Jallatia
                             fillWUP(oldWUP);
                             writeRegWUP();
                         }
-                        toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                        toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         DeviceSelected = oldDeviceSelected;
                         Detector.SelectedDevice = DeviceSelected;
                     }
@@ -634,7 +634,7 @@ namespace Jallatia
                         //do the same as above but in order to edit all WUPs 
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         retval = myWUP.ShowDialog();
 
                         if (retval == DialogResult.OK)
@@ -651,7 +651,7 @@ namespace Jallatia
                             Detector.SelectedDevice = DeviceSelected;
                             fillWUP(oldWUP);
                             writeRegWUP();
-                            toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                            toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         }
                         DeviceSelected = oldDeviceSelected;
                     }
@@ -724,7 +724,7 @@ namespace Jallatia
                         //save temp WUP to WUP-screen
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         myWUP.Text = myWUP.Text + "- Sensor " + Convert.ToString(DeviceSelected + 1);
                         retval = myWUP.ShowDialog();
 
@@ -740,7 +740,7 @@ namespace Jallatia
                         }
                         // The scope is detached on both OK and cancel, before the sensor selection
                         // is restored.
-                        toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                        toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         DeviceSelected = oldDeviceSelected;
                         Detector.SelectedDevice = DeviceSelected;
                     }
@@ -749,7 +749,7 @@ namespace Jallatia
                         //do the same as above but in order to edit all WUPs 
                         DialogResult retval = DialogResult.None;
                         Arran_WUP myWUP = new Arran_WUP(oldWUP, DeviceSelected);
-                        toShorts.outEvent += myWUP.Osc1.updateEvent;
+                        toShorts.outEvent += myWUP.ScopeWindow.updateEvent;
                         retval = myWUP.ShowDialog();
 
                         if (retval == DialogResult.OK)
@@ -766,7 +766,7 @@ namespace Jallatia
                             Detector.SelectedDevice = DeviceSelected;
                             fillWUP(oldWUP);
                             writeRegWUP();
-                            toShorts.outEvent -= myWUP.Osc1.updateEvent;
+                            toShorts.outEvent -= myWUP.ScopeWindow.updateEvent;
                         }
                         DeviceSelected = oldDeviceSelected;
                     }

@@ -696,12 +696,12 @@ namespace Jallatia
 
         public static void sleepFromOtherForm()
         {
-            Detector.TaltevikGoToSleep();
+            Detector.ArranGoToSleep();
         }
 
         public static void wakeupFromOtherForm()
         {
-            Detector.TaltevikWakeUp();
+            Detector.ArranWakeUp();
         }
 
         /// <summary>

@@ -409,7 +409,7 @@ namespace Jallatia
                 // one register per device, indexed as device + 1.
                 byte[] regAfel = new byte[5];
                 byte[] regAfelCopy = new byte[2];
-                if (this.checkRegsString(textBoxAFE0.Text) && this.checkRegsString(textBoxAFE1.Text))
+                if (checkRegsString(textBoxAFE0.Text) && checkRegsString(textBoxAFE1.Text))
                 {
                     // The text boxes hold binary strings, for example "00001001", which parses to
                     // 9.
@@ -526,7 +526,7 @@ namespace Jallatia
         {
             try
             {
-                if (this.checkRegsString(textBoxCCP0.Text) && this.checkRegsString(textBoxCCP1.Text) && this.checkRegsString(textBoxCCP2.Text) && this.checkRegsString(textBoxCCP3.Text) && this.checkRegsString(textBoxCCP4.Text))
+                if (checkRegsString(textBoxCCP0.Text) && checkRegsString(textBoxCCP1.Text) && checkRegsString(textBoxCCP2.Text) && checkRegsString(textBoxCCP3.Text) && checkRegsString(textBoxCCP4.Text))
                 {
                     byte[] regCCP = new byte[5];
                     // Bit 1 of every CCP byte is forced to zero before the value reaches the
@@ -658,7 +658,7 @@ namespace Jallatia
                         // While the dialog is open, its scope receives the live sample stream. The
                         // handler is removed once the dialog closes, so the closed dialog no
                         // longer gets data.
-                        toShorts.outEvent += dialog.Osc1.updateEvent;
+                        toShorts.outEvent += dialog.ScopeWindow.updateEvent;
 
                         dialog_param = dialog.ShowDialog();
 
@@ -671,14 +671,14 @@ namespace Jallatia
                             writeRegWUP();
                         }
 
-                        toShorts.outEvent -= dialog.Osc1.updateEvent;
+                        toShorts.outEvent -= dialog.ScopeWindow.updateEvent;
 
                     }
                     else if (MultiProgrammingMode == true)
                     {
                         DialogResult dialog_param = DialogResult.None;
                         Arran_WUP dialog = new Arran_WUP(regWUPL, DeviceSelected);
-                        toShorts.outEvent += dialog.Osc1.updateEvent;
+                        toShorts.outEvent += dialog.ScopeWindow.updateEvent;
 
                         dialog_param = dialog.ShowDialog();
                         if (dialog_param == DialogResult.OK)
@@ -698,7 +698,7 @@ namespace Jallatia
                                 writeRegWUP();
                             }
 
-                            toShorts.outEvent -= dialog.Osc1.updateEvent;
+                            toShorts.outEvent -= dialog.ScopeWindow.updateEvent;
 
 
                         }

@@ -9,6 +9,145 @@ namespace Jallatia
 {
     public partial class ezPyro_Evaluation_Tool : Form
     {
+        public ezPyro_Evaluation_Tool()
+        {
+            InitializeComponent();
+
+            // Scope N plots frame channel N; panel0's scope is built like the others but the panel
+            // stays hidden.
+            Osc0 = new OscilloscopeWindow(0, 0);
+            Osc1 = new OscilloscopeWindow(1, 0);
+            Osc2 = new OscilloscopeWindow(2, 0);
+            Osc3 = new OscilloscopeWindow(3, 0);
+            Osc4 = new OscilloscopeWindow(4, 0);
+            addOSWinToPanel(Osc0, panel0);
+            addOSWinToPanel(Osc1, panel1);
+            addOSWinToPanel(Osc2, panel2);
+            addOSWinToPanel(Osc3, panel3);
+            addOSWinToPanel(Osc4, panel4);
+
+            // Four entries per device, device-major, as returnScopeChoice reads them.
+            ChannelList = new String[16];
+            for (int device = 0; device < 4; device++)
+                for (int channel = 0; channel < 4; channel++)
+                    ChannelList[device * 4 + channel] = "Device U" + (device + 1) + " - Channel " + (channel + 1);
+            UnassignedChannelString = "Unassigned Scope";
+
+            // The settings files live in My Documents\<company>\<application>, made the working
+            // directory here; Save Default writes Default.txt there and connect loads it.
+            string appFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Brand.CompanyName(), Brand.SETAppName());
+            Directory.CreateDirectory(appFolder);
+            Directory.SetCurrentDirectory(appFolder);
+            DefaultConfigFilePath = Path.Combine(SensorConfiguration.Instance.WorkingDirectory, "Default.txt");
+
+            initialPortScan();
+            allDisable();
+        }
+
+        /// <summary>
+        /// Lists in the Device menu, above "Rescan Ports" and "Disconnect", each serial port where a
+        /// board answers the stop command; the entry text starts with the port name. A port where
+        /// the optical chopper answers becomes MC2000Port.
+        /// </summary>
+        private void initialPortScan()
+        {
+            while (connectToolStripMenuItem.DropDownItems.Count >= 2
+                   && !connectToolStripMenuItem.DropDownItems[0].ToString().Contains("Disconnect")
+                   && !connectToolStripMenuItem.DropDownItems[0].ToString().Contains("Rescan"))
+            {
+                connectToolStripMenuItem.DropDownItems.RemoveAt(0);
+            }
+
+            int found = 0;
+            foreach (string portName in SerialPort.GetPortNames())
+            {
+                if ((Detector != null && Detector.isAlive() && Detector.comPort == portName) || (MC2000Port != null && MC2000Port.PortName == portName))
+                    continue;
+                if (boardAnswers(portName))
+                {
+                    connectToolStripMenuItem.DropDownItems.Insert(found++, new ToolStripMenuItem(portName + " - " + Brand.SensorName() + " board"));
+                }
+                else if (!MC2000Present && chopperAnswers(portName))
+                {
+                    MC2000Present = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A board answers the stop pair 77 88 with "ok\n" and its block check byte.
+        /// </summary>
+        private static bool boardAnswers(string portName)
+        {
+            try
+            {
+                using (SerialPort port = new SerialPort(portName, 921600, Parity.None, 8, StopBits.One))
+                {
+                    port.ReadTimeout = 400;
+                    port.WriteTimeout = 200;
+                    port.Open();
+                    port.DiscardInBuffer();
+                    port.Write(new byte[] { 0x77, 0x88 }, 0, 2);
+                    string reply = "";
+                    while (!reply.EndsWith("ok\n"))
+                        reply += (char)port.ReadByte();
+                    port.ReadByte();
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The chopper answers "id?" with its name and its ">" prompt; the port stays open for the
+        /// test sequence.
+        /// </summary>
+        private bool chopperAnswers(string portName)
+        {
+            SerialPort port = new SerialPort(portName, 115200, Parity.None, 8, StopBits.One);
+            try
+            {
+                port.ReadTimeout = 1000;
+                port.WriteTimeout = 200;
+                port.NewLine = "\r";
+                port.Open();
+                port.DiscardInBuffer();
+                port.Write("id?\r");
+                if (port.ReadTo(">").Contains("MC2000"))
+                {
+                    MC2000Port = port;
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            if (port.IsOpen) port.Close();
+            return false;
+        }
+
+        /// <summary>
+        /// The chopper answers "freq?" with the frequency it runs at; it is locked once that is the
+        /// frequency the sequence asked for.
+        /// </summary>
+        private bool isMC2000FrequencyLocked()
+        {
+            try
+            {
+                MC2000Port.DiscardInBuffer();
+                MC2000Port.Write("freq?\r");
+                string[] reply = MC2000Port.ReadTo(">").Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                return Convert.ToInt32(reply[reply.Length - 1].Trim()) == Convert.ToInt32(Freq);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
         private void connectToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             string tempString = e.ClickedItem.Text;
@@ -88,7 +227,7 @@ namespace Jallatia
                             // AFE register 0 plus one gives the number of readings summed into
                             // each sample, so a register value of 3 gives a divider of 4. The same
                             // value is used by the plot conversion and by the CSV statistics.
-                            SampleTime = Detector.reg_AFE[0] + 1;
+                            SampleTime = Detector.reg_AFE[0] + 1u;
                             toShorts.setDivider = SampleTime;
 
                             Detector.StreamingStart();
