@@ -1,0 +1,40 @@
+// Stand-in for the devices that are not here: the sensor board and the optical chopper. Each runs
+// at the far end of a serial line (one end of a socat pty pair, opened here as a plain file) and
+// answers its protocol as the program's drivers expect it.
+//   mono BoardStandIn.exe arran <pty> [devices]   the sensor board (PYDK_Asic_Arran_v01's protocol)
+//   mono BoardStandIn.exe chopper <pty>            the optical chopper
+using System;
+using System.IO;
+
+namespace BoardStandIn
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper <pty> [devices]");
+                return 2;
+            }
+            // One stream reads and one writes, so frames can go out while a read waits.
+            using (FileStream input = new FileStream(args[1], FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1))
+            using (FileStream output = new FileStream(args[1], FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            {
+                switch (args[0])
+                {
+                    case "arran":
+                        new ArranBoard(input, output, args.Length > 2 ? int.Parse(args[2]) : 4).Run();
+                        break;
+                    case "chopper":
+                        new Chopper(input, output).Run();
+                        break;
+                    default:
+                        Console.Error.WriteLine("unknown device " + args[0]);
+                        return 2;
+                }
+            }
+            return 0;
+        }
+    }
+}
