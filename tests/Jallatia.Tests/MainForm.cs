@@ -1,0 +1,74 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Jallatia.Tests
+{
+    /// <summary>Drives the main form as a user would: its menu items, buttons and timers.</summary>
+    public static class MainForm
+    {
+        /// <summary>As Program.Main builds it.</summary>
+        public static ezPyro_Evaluation_Tool Start()
+        {
+            SensorConfiguration.Instance.BoardNumber = SensorConfiguration.BoardType.SensorEvalTool;
+            Branding.Instance.BrandType = Branding.BrandTypes.Zalridex;
+            var form = new ezPyro_Evaluation_Tool();
+            form.Show();
+            Pump(200);
+            return form;
+        }
+
+        public static void Pump(int ms)
+        {
+            var sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+
+        public static T Get<T>(this ezPyro_Evaluation_Tool form, string name) { return DialogTests.Field<T>(form, name); }
+
+        public static object Call(this ezPyro_Evaluation_Tool form, string method, params object[] args)
+        {
+            MethodInfo m = typeof(ezPyro_Evaluation_Tool).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(form, args);
+        }
+
+        public static PYDK_Asic_Arran_v01 Detector
+        {
+            get { return (PYDK_Asic_Arran_v01)typeof(ezPyro_Evaluation_Tool).GetField("Detector", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null); }
+        }
+
+        public static ToolStripItem[] DeviceMenu(this ezPyro_Evaluation_Tool form)
+        {
+            return form.Get<ToolStripMenuItem>("connectToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().ToArray();
+        }
+
+        /// <summary>Device menu > the port's entry, as the user picks it.</summary>
+        public static void Connect(this ezPyro_Evaluation_Tool form, string port)
+        {
+            ToolStripItem item = form.DeviceMenu().First(i => i.Text.StartsWith(port + " "));
+            form.Call("connectToolStripMenuItem_DropDownItemClicked", form.Get<ToolStripMenuItem>("connectToolStripMenuItem"), new ToolStripItemClickedEventArgs(item));
+            Pump(500);
+        }
+
+        public static void Click(this ezPyro_Evaluation_Tool form, string button)
+        {
+            form.Get<Button>(button).PerformClick();
+            Pump(100);
+        }
+
+        /// <summary>Device > Disconnect, then closes the form.</summary>
+        public static void Close(ezPyro_Evaluation_Tool form)
+        {
+            if (Detector != null && Detector.isAlive())
+                form.Get<ToolStripMenuItem>("disconnectToolStripMenuItem").PerformClick();
+            form.Dispose();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+
+namespace Jallatia.Tests
+{
+    /// <summary>
+    /// A serial line as the README's start script makes it: a socat pty pair whose program end is
+    /// /dev/ttyUSB{n} (so SerialPort.GetPortNames lists it) and whose other end is /tmp/jallatia-test-{n},
+    /// with the board or chopper stand-in (stubs/BoardStandIn) attached unless the device is null.
+    /// </summary>
+    public sealed class StandIn : IDisposable
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+        static int next = 10;
+
+        public readonly string Port;
+        public readonly string FarEnd;
+        readonly Process socat;
+        readonly Process device;
+
+        public StandIn(string deviceKind = "arran")
+        {
+            int n = Interlocked.Increment(ref next);
+            Port = "/dev/ttyUSB" + n;
+            FarEnd = "/tmp/jallatia-test-" + n;
+            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + FarEnd) { UseShellExecute = false });
+            for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(FarEnd)); i++) Thread.Sleep(50);
+            if (deviceKind != null)
+            {
+                string exe = Path.Combine(Root, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
+                device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + deviceKind + " " + FarEnd) { UseShellExecute = false });
+                Thread.Sleep(300);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Process p in new[] { device, socat })
+            {
+                if (p == null) continue;
+                try { if (!p.HasExited) { p.Kill(); p.WaitForExit(2000); } } catch (Exception) { }
+            }
+            File.Delete(Port);
+            File.Delete(FarEnd);
+        }
+    }
+}
