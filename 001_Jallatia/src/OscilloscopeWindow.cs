@@ -27,6 +27,8 @@ namespace Jallatia
         ToolStripSeparator toolStripSeparator1;
         ContextMenuStrip contextMenuStrip1;
         public DataArrivedEvent updateEvent;
+        // The floating views opened by double-clicking get every frame this window gets.
+        DataArrivedEvent floatingViewEvent;
         /// <summary>
         /// These offsets are static, so screenNorm or screenFull in one window changes the layout
         /// every window gets on its next resize.
@@ -660,6 +662,10 @@ namespace Jallatia
                         dataRef.add(data[ix, iy]);
                     
                 }
+                if (floatingViewEvent != null)
+                {
+                    floatingViewEvent(dta, time);
+                }
             }
             catch (Exception)
             {
@@ -873,7 +879,7 @@ namespace Jallatia
         {
             OscilloscopeView os2 = new OscilloscopeView(ix,iy);
             os2.Show();
-            updateEvent += os2.updateEvent;
+            floatingViewEvent += os2.updateEvent;
         }
 
         public

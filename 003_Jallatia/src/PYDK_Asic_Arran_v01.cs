@@ -348,9 +348,6 @@ namespace Jallatia
             bool read_OK;
             int i;
             
-            // All flags are cleared at the start of every call. The snapshot taken further down
-            // therefore always holds false, so every saturated frame counts as a new event.
-            for (i = 0; i < 7; i++) FastResetActive[i] = false;
 
             uint[,] frameData = new uint[9, 1];
 
@@ -408,7 +405,7 @@ namespace Jallatia
                                 // The top bit of a channel's first byte marks fast reset, which is
                                 // saturation. A new saturation event is raised only on a
                                 // false-to-true edge compared with the previous frame's state.
-                                if (128 == (bulkData[4 + (3 * i)] & 128)) FastResetActive[i] = true;
+                                FastResetActive[i] = 128 == (bulkData[4 + (3 * i)] & 128);
                                 if (FastResetActive[i] && !(TempFFState[i])) NewSaturationEvent[i] = true; 
                             }
 

@@ -342,6 +342,8 @@ namespace Jallatia
 
                 if (checkRegsString(MultiViewSensor1WUP_UHT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_ULT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_LHT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_LLT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_WT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_Settings_TextBox.Text))
                 {
+                    // As for the other sensors, the write below goes to sensor 1.
+                    Detector.SelectedDevice = DeviceSelected;
                     // The WUP image is 24 bytes, six per sensor for four sensors. The copy goes
                     // into a separate array, so editing it leaves Detector.reg_WUP untouched until
                     // fillWUP.

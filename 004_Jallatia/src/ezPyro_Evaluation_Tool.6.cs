@@ -715,10 +715,11 @@ namespace Jallatia
                 // range. The empty catch below then leaves every value unchanged.
                 EmitterFrequency = Convert.ToInt16(FrequencyInputBox.Text, 10);
 
-                // Frequency is clamped to 1..500 before the period is derived.
-                if (EmitterFrequency < 1)
+                // Frequency is clamped to 2..500 before the period is derived, so each half of the
+                // period fits the board's one-byte on and off times.
+                if (EmitterFrequency < 2)
                 {
-                    EmitterFrequency = 1;
+                    EmitterFrequency = 2;
                     tempFloat = (1000 / EmitterFrequency);
 
                 }
@@ -789,13 +790,15 @@ namespace Jallatia
                 // EmitterPeriod takes the typed value before any range check. Only the displayed
                 // frequency is derived from it.
                 EmitterPeriod = Convert.ToInt16(EmitterPeriodInputBox.Text, 10);
+                // As for the frequency, the period is kept to 2..500 ms.
+                EmitterPeriod = Math.Max(2, Math.Min(500, EmitterPeriod));
 
                 // tempFloat is the period divided by 1000.
                 tempFloat = ((float)EmitterPeriod / (float)1000);
 
                 if (tempFloat < 2)
                 {
-                    EmitterFrequency = 2;
+                    EmitterFrequency = 1000f / EmitterPeriod;
                     EmitterPeriodInputBox.Text = Convert.ToString(EmitterPeriod);
                     tempFloat2 = 1 / tempFloat;
 

@@ -822,7 +822,7 @@ namespace Jallatia
                 groupBox16.Visible = false;
                 groupBox21.Visible = false;
                 checkBox2.Enabled = true;
-                checkBox2.Text = "Single Device";
+                checkBox1.Text = "Single Device";
                 checkBox2.Text = "All Devices";
 
                 //Make sure things are back at their original settings
@@ -968,7 +968,7 @@ namespace Jallatia
                 MultiSensorViewSensor4Apply.Visible = true;
                 MultiViewSensor4CCP.Visible = true;
                 checkBox2.Enabled = true;
-                checkBox2.Text = "Single Device";
+                checkBox1.Text = "Single Device";
                 checkBox2.Text = "All Devices";
 
                 //Change back all board in config to the original.
@@ -1055,6 +1055,7 @@ namespace Jallatia
                 groupBox16.Visible = true;
                 groupBox21.Visible = true;
                 groupBox3.Visible = true;
+                groupBox3.Enabled = true;
                 label9.Text = "Channel 1";
                 label78.Text = "Scope - Sensor 1 Channel 1";
                 groupBox11.Enabled = true;

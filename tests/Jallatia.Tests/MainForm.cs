@@ -72,3 +72,31 @@ namespace Jallatia.Tests
         }
     }
 }
+
+namespace Jallatia.Tests
+{
+    public static class Ui
+    {
+        /// <summary>Raises a control's Click as the user's click does, whether or not its view is shown.</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+            MainForm.Pump(100);
+        }
+
+        /// <summary>Runs the user's action on the first dialog of type T that a handler opens modally.</summary>
+        public static void WhenShown<T>(Action<T> user) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                timer.Dispose();
+                user(dialog);
+            };
+            timer.Start();
+        }
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Jallatia.Tests
+{
+    /// <summary>The main form and PYDK_Asic_Arran_v01 against the board stand-in over a pty.</summary>
+    public class BoardTests
+    {
+        static List<uint[,]> Record(PYDK_Asic_Arran_v01 detector)
+        {
+            var frames = new List<uint[,]>();
+            detector.addDelegate((d, t) => { lock (frames) frames.Add((uint[,])((uint[,])d).Clone()); });
+            return frames;
+        }
+
+        [Fact]
+        public void ConnectConfiguresTheBoardStreamsToTheScopesAndDisconnects()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    var frames = Record(MainForm.Detector);
+                    MainForm.Pump(1200);
+
+                    Assert.Equal("Connected to : Jallatia board stand-in 1.0 on " + board.Port, form.Get<ToolStripStatusLabel>("toolStripStatusLabelPort").Text);
+                    Assert.StartsWith("Asic Version : 00100001", form.Get<ToolStripStatusLabel>("toolStripStatusLabelAsic").Text);
+                    Assert.Equal("00001001", form.Get<TextBox>("MultiViewSensor1AFE1TextBox").Text);
+                    Assert.Equal("00001101", form.Get<TextBox>("MultiViewSensor2CCPTextBox").Text);
+                    Assert.Equal(Color.Green, form.Get<Label>("labelStConn").ForeColor);
+
+                    uint[][] got;
+                    lock (frames) got = frames.Select(f => Enumerable.Range(0, 9).Select(r => f[r, 0]).ToArray()).ToArray();
+                    Assert.True(got.Length > 50, got.Length + " frames");
+                    for (int i = 1; i < got.Length; i++)
+                        Assert.Equal((got[i - 1][7] + 1) & 0xFFFF, got[i][7]);
+                    foreach (uint[] f in got)
+                    {
+                        // Sample period byte 9: ten readings summed, gain 1, signal within +-220.
+                        for (int c = 0; c < 5; c++) Assert.InRange((int)f[c] - 10 * 16384, -10 * 220, 10 * 220);
+                        Assert.Equal(10u * 16384, f[5]);
+                        Assert.Equal(0u, f[8]);
+                    }
+                    Assert.True(form.Get<OscilloscopeWindow>("Osc1").dataRef.getDataLength() > 50);
+
+                    form.Get<ToolStripMenuItem>("disconnectToolStripMenuItem").PerformClick();
+                    Assert.True(MainForm.Detector == null || !MainForm.Detector.isAlive());
+                    Assert.Contains(form.DeviceMenu(), i => i.Text.StartsWith(board.Port + " "));
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void SensorOnesWupDialogWritesDeviceOneWhateverDeviceWasSelected()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    Ui.Click(form.Get<Button>("button3"));
+                    form.Get<TextBox>("MultiViewSensor1WUP_UHT_TextBox").Text = "11110000";
+                    Ui.WhenShown<Arran_WUP>(dialog => DialogTests.Field<Button>(dialog, "buttonApplyAndClose").PerformClick());
+                    Ui.Click(form.Get<Button>("MultiViewSensor1WUP"));
+                    MainForm.Pump(500);
+
+                    var detector = MainForm.Detector;
+                    detector.SelectedDevice = 42;
+                    byte[] wup = detector.reg_WUP;
+                    Assert.Equal(0xF0, wup[0]);
+                    Assert.Equal(200, wup[12]);
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void SleepAndWakeFollowTheBoardsStatusFrames()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    Ui.Click(form.Get<Button>("buttonGoToSleep"));
+                    MainForm.Pump(800);
+                    Assert.Equal(Color.Green, form.Get<Label>("labelStSleep").ForeColor);
+                    Ui.Click(form.Get<Button>("buttonWakeUp"));
+                    MainForm.Pump(800);
+                    Assert.Equal(Color.Red, form.Get<Label>("labelStSleep").ForeColor);
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheEmitterFollowsItsFrequencyAndOnOffButton()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    form.Get<TextBox>("FrequencyInputBox").Text = "5";
+                    Ui.Click(form.Get<Button>("ApplyFrequency"));
+                    Assert.Equal("100", form.Get<TextBox>("DutyCycleOnTime").Text);
+                    Ui.Click(form.Get<Button>("EmitterOnOffButton"));
+                    var frames = Record(MainForm.Detector);
+                    MainForm.Pump(1500);
+                    byte[] emitter;
+                    lock (frames) emitter = frames.Select(f => (byte)f[8, 0]).ToArray();
+                    // 100 ms on, 100 ms off at 10 ms a frame: runs of ten.
+                    var runs = new List<int>();
+                    for (int i = 1, run = 1; i < emitter.Length; i++)
+                    {
+                        if (emitter[i] == emitter[i - 1]) run++;
+                        else { runs.Add(run); run = 1; }
+                    }
+                    Assert.True(runs.Count >= 4, string.Join(",", emitter));
+                    Assert.All(runs.Skip(1), r => Assert.InRange(r, 9, 11));
+
+                    Ui.Click(form.Get<Button>("EmitterOnOffButton"));
+                    lock (frames) frames.Clear();
+                    MainForm.Pump(500);
+                    lock (frames) Assert.All(frames.Skip(5), f => Assert.Equal(0u, f[8, 0]));
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheDriverGivesUpOnASilentPortAndRetriesARepliesWithABadBlockCheck()
+        {
+            using (var silent = new StandIn(null))
+            {
+                var detector = new PYDK_Asic_Arran_v01 { comPort = silent.Port };
+                detector.startCapture();
+                detector.waitUntilDetectorStarted();
+                Assert.False(detector.isAlive());
+                Assert.Equal("", detector.comPort);
+            }
+
+            using (var line = new StandIn(null))
+            using (var input = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1))
+            using (var output = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            {
+                // A board that answers the start-up exchange and the stop, but whose reply to the
+                // number-of-devices command carries a wrong block check.
+                int asked = 0;
+                var fake = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            int cmd = input.ReadByte();
+                            if (cmd < 0) return;
+                            input.ReadByte();
+                            byte[] reply;
+                            if (cmd == 0x01) reply = new byte[] { (byte)'B', (byte)'\n', 0x6F, 0x6B, 0x0A, (byte)(0xFB ^ 'B') };
+                            else if (cmd == 0x1D) { asked++; reply = new byte[] { 0x02, 0x6F, 0x6B, 0x0A, 0x00 }; }
+                            else reply = new byte[] { 0x6F, 0x6B, 0x0A, 0xF1 };
+                            output.Write(reply, 0, reply.Length);
+                            output.Flush();
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                fake.Start();
+
+                var detector = new PYDK_Asic_Arran_v01 { comPort = line.Port, ShowCommsFailures = false };
+                detector.startCapture();
+                Assert.True(detector.waitUntilDetectorStarted());
+                Assert.Equal("B", detector.productString);
+                Assert.False(detector.GetNumberOfArrans());
+                Assert.Equal(20, asked);
+                detector.stopCapture();
+            }
+        }
+    }
+}
