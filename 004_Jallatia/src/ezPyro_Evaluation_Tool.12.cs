@@ -18,6 +18,9 @@ namespace Jallatia
 
             //array divider value grabbed to allow for use with other csv file methods
             toMixed.setDivider = Detector._reg_AFE[0] + 1u;
+            // The header below has a column for each of the seven frame channels, unassigned ones
+            // included, so none is blanked.
+            toMixed.sensorConfig = new byte[] { 1, 1, 1, 1, 1, 1, 1 };
 
             // Each Config code is turned into a column title; codes 1, 6, 11 and 16 are the test
             // channel of each sensor, and any code outside 0 to 20 is titled "Unassigned".
@@ -135,6 +138,7 @@ namespace Jallatia
             // SetToUseNumChannels; the first line is the saturation marker that
             // cSVSaturationUpdate later rewrites.
             String DerivedHeaderRow = "No Saturation Detected\n"
+                            + "Time" + tempSplit
                             + "Approximate Time (ms)" + tempSplit
                             + DetectorConfigCopy[0] + tempSplit
                             + ((ValidDevices > 1) ? DetectorConfigCopy[1] + tempSplit : "")
@@ -844,15 +848,13 @@ namespace Jallatia
             string workingDir = SensorConfiguration.Instance.WorkingDirectory;
             DialogResult choice;
 
-            // An existing default file is deleted only after the user agrees, since File.Copy
-            // below fails if the target already exists.
+            // An existing default file is replaced only after the user agrees and has chosen
+            // where to save.
             if (File.Exists(Path.Combine(workingDir, "Default.txt")))
             {
                 choice = MessageBox.Show("Default file already exists.\n\nOverwrite default file?\n\n'Yes' Will delete current default file.", "Warning!", MessageBoxButtons.YesNo);
 
-                if (choice == DialogResult.Yes)
-                { File.Delete(Path.Combine(workingDir, "Default.txt")); }
-                else if (choice == DialogResult.No)
+                if (choice == DialogResult.No)
                 { return; }
             }
 
@@ -876,7 +878,7 @@ namespace Jallatia
                 // itself would fail; FileName is already a full path, so Path.Combine keeps it
                 // unchanged.
                 if (saveGeneralFile.FileName != Path.Combine(workingDir, "Default.txt"))
-                { File.Copy(Path.Combine(workingDir, saveGeneralFile.FileName), Path.Combine(workingDir, "Default.txt")); }
+                { File.Delete(Path.Combine(workingDir, "Default.txt")); File.Copy(Path.Combine(workingDir, saveGeneralFile.FileName), Path.Combine(workingDir, "Default.txt")); }
             }
             else
             {

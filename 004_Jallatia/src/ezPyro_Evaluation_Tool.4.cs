@@ -550,13 +550,13 @@ namespace Jallatia
                     comboBox4.Enabled = false;
                     comboBox5.Enabled = false;
 
-                    // This check covers six saturation flags, but only flags 0 to 4 are cleared
-                    // below. Flag 5 is never reset here, so once set it keeps this condition true
-                    // on every tick.
+                    // This check covers six saturation flags; flags 0 to 4 are consumed below for the
+                    // scope displays, flag 5 (which no scope shows) here.
                     if (Detector.NewSaturationEvent[0] == true || Detector.NewSaturationEvent[1] == true ||
                         Detector.NewSaturationEvent[2] == true || Detector.NewSaturationEvent[3] == true ||
                         Detector.NewSaturationEvent[4] == true || Detector.NewSaturationEvent[5] == true)
                     {
+                        Detector.NewSaturationEvent[5] = false;
                         // The flag is only ever set here, never cleared, so one saturation during
                         // the CSV session marks the file header.
                         SaturationFlagForCSVFileHeader = true;
@@ -695,6 +695,7 @@ namespace Jallatia
                     button_CaptureTest.Text = "Start Capture";
                     button_CaptureTest.ForeColor = System.Drawing.Color.Black;
                     fastDataCaptureEnable();
+                    closeOutFile();
                 }
             }
         }

@@ -164,6 +164,10 @@ namespace Jallatia
             {
                 writeStatus.Visible = false;
                 this.saveToCSVToolStripMenuItem.Text = "Save to CSV";
+                // A writer that reached its own limit is unsubscribed and its file renamed if
+                // it saw saturation, as when the capture is stopped.
+                if (aCSVwriter != null)
+                    stopCaptureFromSaturationWarning();
                 aCSVwriter = null;
             }
 

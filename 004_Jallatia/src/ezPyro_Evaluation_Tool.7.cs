@@ -99,7 +99,10 @@ namespace Jallatia
                 // The same gain byte is written to all five channels.
                 byte[] buffer = new byte[] { this.SequencedCCP, this.SequencedCCP, this.SequencedCCP, this.SequencedCCP, this.SequencedCCP };
                 ezPyro_Evaluation_Tool.Detector.reg_CCP = buffer;
-                byte[] registerArray = new byte[] { 0, this.SequencedAFEP };
+                // The selected device's AFE register takes the step's value; the sample period and
+                // the other devices keep theirs.
+                byte[] registerArray = (byte[])ezPyro_Evaluation_Tool.Detector._reg_AFE.Clone();
+                registerArray[ezPyro_Evaluation_Tool.Detector.SelectedDevice + 1] = this.SequencedAFEP;
                 ezPyro_Evaluation_Tool.Detector.reg_AFE = registerArray;
                 this.fillCPP(ezPyro_Evaluation_Tool.Detector.reg_CCP);
                 this.fillAFE(ezPyro_Evaluation_Tool.Detector.reg_AFE);
@@ -543,7 +546,7 @@ namespace Jallatia
             // The file always holds four device sections. Devices beyond DevicesAvailable are
             // written as placeholders so that a load sees a fixed layout.
             int numDevicesSupported = 4; //array dimensioning constant
-            FileStream fileStream = new FileStream(Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream fileStream = new FileStream(Filename, FileMode.Create, FileAccess.ReadWrite);
 
             using (StreamWriter w = new StreamWriter(fileStream))
             {

@@ -65,9 +65,9 @@ namespace Jallatia
             string endOfFile = "";
 
             byte[] currentConfig = new byte[7];
-            // Holds a reference to the detector's current Config array, which is set back on the
-            // detector once loading is done.
-            currentConfig = Detector.Config;
+            // A copy of the detector's Config before loading, set back on the detector once
+            // loading is done.
+            currentConfig = (byte[])Detector.Config.Clone();
 
             //First ensure the file selected is actually a TALTETRA990 config file.
             System.IO.FileStream fs1 = new System.IO.FileStream(Filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -506,9 +506,6 @@ namespace Jallatia
                         {
                             DeviceSelected = Convert.ToByte(m);    //Along with the next two lines to select the pixel sensor device
                             byte[] configChange = { Convert.ToByte((m * 5) + 1), Convert.ToByte((m * 5) + 2), Convert.ToByte((m * 5) + 3), Convert.ToByte((m * 5) + 4), Convert.ToByte((m * 5) + 5), 0, 0 };
-                            // The config in force before this device's change is saved so it can
-                            // be put back once the CCP write is done.
-                            currentConfig = Detector.Config;
                             Detector.Config = configChange;
 
                             for (int mk = 0; mk < 5; mk++)

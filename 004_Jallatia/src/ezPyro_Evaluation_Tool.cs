@@ -375,7 +375,7 @@ namespace Jallatia
                         // This is the elapsed time in milliseconds since the first locked sample,
                         // because one tick is 100 ns.
                         DateAndTime[NumSamples] = (uint)((DateTime.Now - startTime).Ticks / 10000);
-                        // Row 7 of the frame holds the frame count, row 6 holds the emitter state,
+                        // Row 7 of the frame holds the frame count, row 8 holds the emitter state,
                         // and rows 0-4 hold the five channels.
                         FrameCt[NumSamples] = myData[7, 0];
                         for (c = 0; c < 5; c++)
@@ -391,14 +391,14 @@ namespace Jallatia
                                 MinValue[c] = myData[c, 0];
                             }
                         }
-                        EmitterState[NumSamples] = (byte)myData[6, 0];
+                        EmitterState[NumSamples] = (byte)myData[8, 0];
                     }
-                    // With a multiplier of 8 or less, the run ends on its last sample. Above 8,
-                    // the summary is written at sample 8191, and the later samples are streamed
-                    // raw by the block below.
-                    if ((Convert.ToInt16(textBoxMultiFast.Text) <= 8 && 1 == noSamplesLeft) || (Convert.ToInt16(textBoxMultiFast.Text) > 8 && 8191 == NumSamples))  // Last data being taken, analyse and close off the file
+                    // A run of up to 8192 samples ends on its last sample. A longer run has its
+                    // summary written at sample 8191, and the later samples are streamed raw by
+                    // the block below.
+                    if ((NumSamples < 8192 && 1 == noSamplesLeft) || (8191 == NumSamples && noSamplesLeft > 1))  // Last data being taken, analyse and close off the file
                     {
-                        if (Convert.ToInt16(textBoxMultiFast.Text) > 8)
+                        if (noSamplesLeft > 1)
                         {
                             outFile.WriteLine("Statistics shown are derived from 1st 8192 samples only");
                         }
@@ -444,7 +444,7 @@ namespace Jallatia
                         {
                             myOutputLine += string.Format(",{0:D5}", ((int)myData[j, 0] / SampleTime - 16384));
                         }
-                        myOutputLine += (1 == myData[6, 0]) ? ",ON" : ",OFF";
+                        myOutputLine += (1 == myData[8, 0]) ? ",ON" : ",OFF";
                         outFile.WriteLine(myOutputLine);
                     }
 

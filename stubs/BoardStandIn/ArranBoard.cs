@@ -300,7 +300,7 @@ namespace BoardStandIn
                         if (slot >= 0 && slot < ccp.Length && (ccp[slot] & 1) == 1)
                         {
                             int code = Math.Min((ccp[slot] >> 1) & 7, 6);
-                            double signal = 100 * Math.Sin(2 * Math.PI * t / 1000.0 + i) + (emitter ? 120 : 0);
+                            double signal = 100 * Math.Sin(2 * Math.PI * t / 1000.0 + i) + (emitter ? 200 : 0);
                             s = (int)Math.Round((64 >> code) * signal);
                         }
                         uint raw = (uint)(period * (16384 + s));

@@ -44,8 +44,8 @@ namespace Jallatia.Tests
                         Assert.Equal((got[i - 1][7] + 1) & 0xFFFF, got[i][7]);
                     foreach (uint[] f in got)
                     {
-                        // Sample period byte 9: ten readings summed, gain 1, signal within +-220.
-                        for (int c = 0; c < 5; c++) Assert.InRange((int)f[c] - 10 * 16384, -10 * 220, 10 * 220);
+                        // Sample period byte 9: ten readings summed, gain 1, signal within +-300.
+                        for (int c = 0; c < 5; c++) Assert.InRange((int)f[c] - 10 * 16384, -10 * 300, 10 * 300);
                         Assert.Equal(10u * 16384, f[5]);
                         Assert.Equal(0u, f[8]);
                     }
