@@ -764,16 +764,11 @@ namespace Jallatia
         /// </summary>
         private static bool cSVSaturationUpdate(String FinishedCSV, bool OkToUpdate)
         {
-            // FileRoot is the text between the last backslash and the first ".csv", so a path of
-            // "C:\\data\\run1.csv" gives "run1"; the path must contain both a backslash and ".csv"
-            // or Substring throws.
-            string FileRoot = FinishedCSV.Substring(FinishedCSV.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase) + 1, FinishedCSV.IndexOf(".csv", StringComparison.OrdinalIgnoreCase) - FinishedCSV.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase) - 1);
-
             if (OkToUpdate == true)
             {
-                // Replace swaps every occurrence of FileRoot in the whole path, so a folder name
-                // that contains the file root is also prefixed, not only the file name.
-                string NewFileName = FinishedCSV.Replace(FileRoot, ("Saturation_Occurred_" + FileRoot));
+                // Only the file name is prefixed, not a folder whose name holds the same text.
+                int nameStart = FinishedCSV.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase) + 1;
+                string NewFileName = FinishedCSV.Substring(0, nameStart) + "Saturation_Occurred_" + FinishedCSV.Substring(nameStart);
 
                 if (File.Exists(FinishedCSV))
                 {

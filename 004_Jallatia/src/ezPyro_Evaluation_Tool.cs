@@ -131,7 +131,7 @@ namespace Jallatia
 
         /// <summary>
         /// The chopper answers "freq?" with the frequency it runs at; it is locked once that is the
-        /// frequency the sequence asked for.
+        /// frequency last sent to it (PrevFreq; Freq already names the next step's).
         /// </summary>
         private bool isMC2000FrequencyLocked()
         {
@@ -140,7 +140,7 @@ namespace Jallatia
                 MC2000Port.DiscardInBuffer();
                 MC2000Port.Write("freq?\r");
                 string[] reply = MC2000Port.ReadTo(">").Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                return Convert.ToInt32(reply[reply.Length - 1].Trim()) == Convert.ToInt32(Freq);
+                return Convert.ToInt32(reply[reply.Length - 1].Trim()) == Convert.ToInt32(PrevFreq);
             }
             catch (Exception)
             {

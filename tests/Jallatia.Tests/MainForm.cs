@@ -84,6 +84,32 @@ namespace Jallatia.Tests
             MainForm.Pump(100);
         }
 
+        /// <summary>Closes every message box that comes up from now on (as OK does) and counts them.</summary>
+        public static Func<int> DismissMessageBoxes()
+        {
+            int count = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    count++;
+                    box.DialogResult = DialogResult.OK;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            return () => count;
+        }
+
+        /// <summary>Pumps until the condition holds or the time is up.</summary>
+        public static bool Until(Func<bool> condition, int ms)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!condition() && sw.ElapsedMilliseconds < ms) MainForm.Pump(50);
+            return condition();
+        }
+
         /// <summary>Runs the user's action on the first dialog of type T that a handler opens modally.</summary>
         public static void WhenShown<T>(Action<T> user) where T : Form
         {
