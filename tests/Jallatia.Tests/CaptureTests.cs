@@ -105,10 +105,10 @@ namespace Jallatia.Tests
                     // Each step waits until the chopper runs at the step's frequency.
                     Assert.True(Ui.Until(() => Directory.GetFiles(dir).Length == 2, 60000));
                     Ui.Click(form.Get<Button>("buttonSequence"));
-                    string[] files = Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f.Length).ToArray();
-                    Assert.Equal("seq559 3200fF 8Hz 0.15TOhm 22.5Hz 1Hz.csv", files[0]);
-                    Assert.Equal("seq1119 3200fF 8Hz 0.15TOhm 22.5Hz 2Hz.csv", files[1]);
-                    Assert.Equal(1024, File.ReadAllLines(Path.Combine(dir, files[0])).SkipWhile(l => !l.StartsWith("#Time")).Skip(1).Count());
+                    string[] files = Directory.GetFiles(dir).Select(Path.GetFileName).ToArray();
+                    Assert.Contains("seq559 3200fF 8Hz 0.15TOhm 22.5Hz 1Hz.csv", files);
+                    Assert.Contains("seq1119 3200fF 8Hz 0.15TOhm 22.5Hz 2Hz.csv", files);
+                    Assert.Equal(1024, File.ReadAllLines(Path.Combine(dir, "seq559 3200fF 8Hz 0.15TOhm 22.5Hz 1Hz.csv")).SkipWhile(l => !l.StartsWith("#Time")).Skip(1).Count());
                 }
                 finally
                 {

@@ -88,17 +88,19 @@ namespace Jallatia.Tests
         public static Func<int> DismissMessageBoxes()
         {
             int count = 0;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            new Thread(() =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray())
+                var closed = new System.Collections.Generic.HashSet<Form>();
+                while (true)
                 {
-                    count++;
-                    box.DialogResult = DialogResult.OK;
-                    box.Close();
+                    Thread.Sleep(100);
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && f.GetType().Name == "MessageBoxForm").ToArray())
+                    {
+                        if (closed.Add(box)) Interlocked.Increment(ref count);
+                        try { box.BeginInvoke(new Action(() => { box.DialogResult = DialogResult.OK; box.Close(); })); } catch (Exception) { }
+                    }
                 }
-            };
-            timer.Start();
+            }) { IsBackground = true }.Start();
             return () => count;
         }
 
@@ -110,19 +112,30 @@ namespace Jallatia.Tests
             return condition();
         }
 
-        /// <summary>Runs the user's action on the first dialog of type T that a handler opens modally.</summary>
+        /// <summary>
+        /// Runs the user's action on the first dialog of type T that a handler opens modally; it is
+        /// looked for from another thread and the action posted to the dialog's own message loop.
+        /// </summary>
         public static void WhenShown<T>(Action<T> user) where T : Form
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            new Thread(() =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog == null) return;
-                timer.Stop();
-                timer.Dispose();
-                user(dialog);
-            };
-            timer.Start();
+                for (int i = 0; i < 600; i++)
+                {
+                    Thread.Sleep(100);
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                    if (dialog == null) continue;
+                    dialog.BeginInvoke(new Action(() => user(dialog)));
+                    // A modal loop started from a timer tick waits for the next message before it
+                    // sees that the dialog closed: post a few.
+                    for (int k = 0; k < 10 && dialog.IsHandleCreated; k++)
+                    {
+                        Thread.Sleep(100);
+                        try { dialog.BeginInvoke(new Action(() => { })); } catch (Exception) { }
+                    }
+                    return;
+                }
+            }) { IsBackground = true }.Start();
         }
     }
 }
