@@ -199,14 +199,13 @@ namespace Jallatia
                             //restrict range to useful values only(greater than 0, less than 2^32). reduce range by 100 (2 decimal places).
                             for (int i = 0; i < ConcOutputFloat.GetLength(0); i++)
                             {
-                                // Values at or below zero leave the short output at 0; the 2^32
-                                // check does not keep the scaled value inside the short range, so
-                                // large values wrap on the cast.
+                                // Values at or below zero leave the short output at 0; larger ones
+                                // are held at the top of the short range instead of wrapping.
                                 if ((ConcOutputFloat[i, 0] * 100 < Math.Pow(2, 32)) && (ConcOutputFloat[i, 0] * 100 > 0))
                                 {
                                     // 65536 / 10 is integer division giving 6553, so for example a
                                     // concentration of 5 maps to 32765 - 32600 = 165.
-                                    ConcOutputInt[i, 0] = (Int16)(Math.Round(ConcOutputFloat[i, 0] * (65536 / 10)) - 32600);
+                                    ConcOutputInt[i, 0] = (Int16)Math.Min(Int16.MaxValue, Math.Round(ConcOutputFloat[i, 0] * (65536 / 10)) - 32600);
                                 }
                             }
                             outEventInt(ConcOutputInt, time);

@@ -344,6 +344,8 @@ namespace Jallatia
                      }
 
                      ToConcCSV = new ToConcentration();
+                     // The width the user applied on the gas screen (1 until one is applied).
+                     ToConcCSV.RMSFilterWidth = Math.Max(1u, BeerLambertCoffsPropsDefinition.Beer_RMSWindow);
 
                      if (CSVPropertiesDefinition.ConcentrationDataPerEmit == true)
                      {
@@ -436,17 +438,12 @@ namespace Jallatia
         private void cSVSaturationUpdate(string FinishedCSV, bool OkToUpdate)
         {
             int Start = FinishedCSV.LastIndexOf(@"\", StringComparison.OrdinalIgnoreCase) + 1; //Start of the string we want to replace
-            int End = FinishedCSV.IndexOf(".csv", StringComparison.OrdinalIgnoreCase);  //End of the string before .csv tag
-
-            // Requires a backslash-separated path containing ".csv" after the last separator;
-            // otherwise the length is negative and Substring throws.
-            string TargetString = FinishedCSV.Substring(Start, (End - Start));
 
 
             if (OkToUpdate == true)
             {
                 string line;
-                string NewCSVFile = FinishedCSV.Replace(TargetString, "Saturation_Occurred_" + TargetString);
+                string NewCSVFile = FinishedCSV.Substring(0, Start) + "Saturation_Occurred_" + FinishedCSV.Substring(Start);
 
                 if (File.Exists(FinishedCSV))
                 {

@@ -223,6 +223,7 @@ public partial class ezPyro_Evaluation_Tool : Form {
 		fileToolStripMenuItem = new ToolStripMenuItem();
 		saveToCSVToolStripMenuItem = new ToolStripMenuItem();
 		cSVFileOptionsToolStripMenuItem = new ToolStripMenuItem();
+		gasConcentrationToolStripMenuItem = new ToolStripMenuItem();
 		exitToolStripMenuItem = new ToolStripMenuItem();
 		connectToolStripMenuItem = new ToolStripMenuItem();
 		rescanPortsToolStripMenuItem = new ToolStripMenuItem();
@@ -2548,7 +2549,7 @@ public partial class ezPyro_Evaluation_Tool : Form {
 		// 
 		// fileToolStripMenuItem
 		// 
-		fileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { saveToCSVToolStripMenuItem, cSVFileOptionsToolStripMenuItem, exitToolStripMenuItem });
+		fileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { saveToCSVToolStripMenuItem, cSVFileOptionsToolStripMenuItem, gasConcentrationToolStripMenuItem, exitToolStripMenuItem });
 		fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 		fileToolStripMenuItem.Size = new Size(37, 20);
 		fileToolStripMenuItem.Text = "File";
@@ -2566,6 +2567,13 @@ public partial class ezPyro_Evaluation_Tool : Form {
 		cSVFileOptionsToolStripMenuItem.Size = new Size(161, 22);
 		cSVFileOptionsToolStripMenuItem.Text = "CSV File Options";
 		cSVFileOptionsToolStripMenuItem.Click += new EventHandler(cSVFileOptionsToolStripMenuItem_Click);
+		// 
+		// gasConcentrationToolStripMenuItem
+		// 
+		gasConcentrationToolStripMenuItem.Name = "gasConcentrationToolStripMenuItem";
+		gasConcentrationToolStripMenuItem.Size = new Size(161, 22);
+		gasConcentrationToolStripMenuItem.Text = "Gas Concentration";
+		gasConcentrationToolStripMenuItem.Click += new EventHandler(gasConcentrationToolStripMenuItem_Click);
 		// 
 		// exitToolStripMenuItem
 		// 

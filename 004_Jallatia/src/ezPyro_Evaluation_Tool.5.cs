@@ -297,6 +297,7 @@ namespace Jallatia
 
         private void allEnable()
         {
+            gasConcentrationToolStripMenuItem.Enabled = true;
             groupBoxStatus.Enabled = true;
             groupBoxRegisters.Enabled = true;
             groupBoxCommands.Enabled = true;
@@ -314,6 +315,7 @@ namespace Jallatia
         /// </summary>
         private void allDisable()
         {
+            gasConcentrationToolStripMenuItem.Enabled = false;
             groupBoxStatus.Enabled = false;
             groupBoxRegisters.Enabled = false;
             groupBoxCommands.Enabled = false;

@@ -313,6 +313,7 @@ namespace Jallatia
         private System.Windows.Forms.ToolStripMenuItem saveToCSVToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cSVFileOptionsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem gasConcentrationToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem connectToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem rescanPortsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem disconnectToolStripMenuItem;

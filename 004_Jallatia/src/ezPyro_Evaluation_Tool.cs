@@ -75,6 +75,21 @@ namespace Jallatia
         }
 
         /// <summary>
+        /// File > Gas Concentration: the gas screen, given its two channels (frame channels 0 and 1,
+        /// signal and reference, as its RMS calculators take them), the emitter on and off times and
+        /// the sampling period, fed the board's frames while it is open.
+        /// </summary>
+        private void gasConcentrationToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            short[] emitterAndSampling = { (short)EmitterOnTime, (short)EmitterOffTime, (short)SampleTime };
+            gasConcentrationForm gasForm = new gasConcentrationForm(2, emitterAndSampling);
+            DataArrivedEvent frames = gasForm.inEvent;
+            Detector.addDelegate(frames);
+            gasForm.FormClosed += (s, args) => { if (Detector != null) Detector.removeDelegate(frames); };
+            gasForm.Show();
+        }
+
+        /// <summary>
         /// A board answers the stop pair 77 88 with "ok\n" and its block check byte.
         /// </summary>
         private static bool boardAnswers(string portName)

@@ -93,7 +93,7 @@ namespace Jallatia.Tests
             using (var chopper = new StandIn("chopper"))
             {
                 var form = MainForm.Start();
-                var boxes = Ui.DismissMessageBoxes();
+                var boxes = Ui.DismissMessageBoxes(form);
                 try
                 {
                     Assert.True(form.Get<bool>("MC2000Present"));
@@ -123,7 +123,7 @@ namespace Jallatia.Tests
             using (var board = new StandIn())
             {
                 var form = MainForm.Start();
-                var boxes = Ui.DismissMessageBoxes();
+                var boxes = Ui.DismissMessageBoxes(form);
                 try
                 {
                     form.Connect(board.Port);

@@ -107,7 +107,7 @@ namespace Jallatia.Tests
             using (var board = new StandIn())
             {
                 var form = MainForm.Start();
-                var boxes = Ui.DismissMessageBoxes();
+                var boxes = Ui.DismissMessageBoxes(form);
                 try
                 {
                     form.Connect(board.Port);

@@ -84,21 +84,28 @@ namespace Jallatia.Tests
             MainForm.Pump(100);
         }
 
-        /// <summary>Closes every message box that comes up from now on (as OK does) and counts them.</summary>
-        public static Func<int> DismissMessageBoxes()
+        /// <summary>
+        /// Closes every message box that comes up while the form is open (as OK does) and counts
+        /// them.
+        /// </summary>
+        public static Func<int> DismissMessageBoxes(Form owner)
         {
             int count = 0;
             new Thread(() =>
             {
                 var closed = new System.Collections.Generic.HashSet<Form>();
-                while (true)
+                while (!owner.IsDisposed)
                 {
                     Thread.Sleep(100);
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && f.GetType().Name == "MessageBoxForm").ToArray())
+                    try
                     {
-                        if (closed.Add(box)) Interlocked.Increment(ref count);
-                        try { box.BeginInvoke(new Action(() => { box.DialogResult = DialogResult.OK; box.Close(); })); } catch (Exception) { }
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && f.GetType().Name == "MessageBoxForm").ToArray())
+                        {
+                            if (closed.Add(box)) Interlocked.Increment(ref count);
+                            box.BeginInvoke(new Action(() => { box.DialogResult = DialogResult.OK; box.Close(); }));
+                        }
                     }
+                    catch (Exception) { }
                 }
             }) { IsBackground = true }.Start();
             return () => count;

@@ -198,6 +198,35 @@ namespace Jallatia.Tests
             Assert.Null(csv[1, 0]);
         }
 
+        [Fact]
+        public void ConcentrationEdgeCases()
+        {
+            BeerLambertCoffsPropsDefinition.BeerCoff_I0 = 0.5;
+            BeerLambertCoffsPropsDefinition.BeerCoff_a = 0.8;
+            BeerLambertCoffsPropsDefinition.BeerCoff_b = 2.0;
+            BeerLambertCoffsPropsDefinition.BeerCoff_c = 0.4;
+            BeerLambertCoffsPropsDefinition.Beer_RMSRollingFilter = false;
+            var conc = new ToConcentration();
+            conc.ConcOutputAvgWidth = 1;
+            double[,] got = null;
+            short[,] scope = null;
+            conc.outEventFloat += (d, t) => got = (double[,])d;
+            conc.outEventInt += (d, t) => scope = (short[,])d;
+
+            // No signal: nothing is computed.
+            conc.inEvent(new object[,] { { 0 }, { 400 }, { 0 }, { 0 } }, DateTime.Now);
+            Assert.Null(got);
+            // sigma / signal above I0: the absorption comes out negative, and its power 1 / c is NaN.
+            conc.inEvent(new object[,] { { 1000 }, { 1000 }, { 0 }, { 0 } }, DateTime.Now);
+            Assert.True(double.IsNaN(got[0, 0]));
+            Assert.Equal(0, scope[0, 0]);
+            // A concentration above the scope's range is held at its top instead of wrapping.
+            BeerLambertCoffsPropsDefinition.BeerCoff_b = 0.05;
+            conc.inEvent(new object[,] { { 1000 }, { 300 }, { 0 }, { 0 } }, DateTime.Now);
+            Assert.True(got[0, 0] > 10);
+            Assert.Equal(short.MaxValue, scope[0, 0]);
+        }
+
         static short[,] FlameFrame(int n, double flameAmp)
         {
             // 5 Hz flicker at 1000 samples/s on the flame channel (1), steady elsewhere.
