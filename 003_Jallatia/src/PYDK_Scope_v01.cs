@@ -295,8 +295,8 @@ namespace Jallatia
                         string receivedString = serialPort.ReadLine();
                         try
                         {
-                            while (receivedString.Length >= 2 &&
-                                receivedString[receivedString.Length - 1] != 'k' &&
+                            while (receivedString.Length < 2 ||
+                                receivedString[receivedString.Length - 1] != 'k' ||
                                 receivedString[receivedString.Length - 2] != 'O')
                             {
                                 receivedString = serialPort.ReadLine();
@@ -328,6 +328,8 @@ namespace Jallatia
                 isConnected = false;
                 isStreaming = false;
                 wasStreaming = false;
+                // Releases a caller waiting in the commandToSend setter.
+                _commandToSend = 0x00;
             }
         }
 

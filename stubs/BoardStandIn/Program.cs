@@ -3,6 +3,7 @@
 // answers its protocol as the program's drivers expect it.
 //   mono BoardStandIn.exe arran <pty> [devices]   the sensor board (PYDK_Asic_Arran_v01's protocol)
 //   mono BoardStandIn.exe chopper <pty>            the optical chopper
+//   mono BoardStandIn.exe scope <pty>              a streaming scope board (PYDK_Scope_v01's protocol)
 using System;
 using System.IO;
 
@@ -14,7 +15,7 @@ namespace BoardStandIn
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper <pty> [devices]");
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope <pty> [devices]");
                 return 2;
             }
             // One stream reads and one writes, so frames can go out while a read waits.
@@ -28,6 +29,9 @@ namespace BoardStandIn
                         break;
                     case "chopper":
                         new Chopper(input, output).Run();
+                        break;
+                    case "scope":
+                        new ScopeBoard(input, output).Run();
                         break;
                     default:
                         Console.Error.WriteLine("unknown device " + args[0]);

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Jallatia.Tests
+{
+    /// <summary>PYDK_Scope_v01 against the scope board stand-in over a pty.</summary>
+    public class ScopeDriverTests
+    {
+        static List<short[]> Record(Detector detector)
+        {
+            var frames = new List<short[]>();
+            detector.addDelegate((d, t) => { var f = (short[,])d; lock (frames) frames.Add(Enumerable.Range(0, 6).Select(i => f[i, 0]).ToArray()); });
+            return frames;
+        }
+
+        [Fact]
+        public void TheScopeDriverDecodesTheStreamPausesAndLetsACommandGo()
+        {
+            using (var board = new StandIn("scope"))
+            {
+                var scope = new PYDK_Scope_v01 { comPort = board.Port };
+                var frames = Record(scope);
+                scope.startCapture();
+                Assert.True(scope.waitUntilDetectorStarted());
+                Thread.Sleep(1000);
+                short[][] got;
+                lock (frames) got = frames.ToArray();
+                Assert.True(got.Length > 30, got.Length + " frames");
+                Assert.All(got, f =>
+                {
+                    Assert.Equal(0, f[0]);
+                    for (int k = 1; k < 5; k++) Assert.Equal(k * 1000, f[k + 1] - f[1]);
+                    Assert.InRange(f[1], -2000, -1901);
+                });
+
+                scope.pauseStream();
+                Thread.Sleep(300);
+                lock (frames) frames.Clear();
+                Thread.Sleep(300);
+                lock (frames) Assert.Empty(frames);
+
+                // Every command the driver sends ends its connection; the caller is let go.
+                var resumed = new Thread(scope.resumeStream);
+                resumed.Start();
+                Assert.True(resumed.Join(5000));
+                Thread.Sleep(200);
+                Assert.False(scope.isAlive());
+            }
+        }
+
+        [Fact]
+        public void TheScopeDriverSkipsBytesUntilAWholeFrame()
+        {
+            using (var line = new StandIn(null))
+            using (var output = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            {
+                var scope = new PYDK_Scope_v01 { comPort = line.Port };
+                var frames = Record(scope);
+                scope.startCapture();
+                Assert.True(scope.waitUntilDetectorStarted());
+                byte[] junk = { 0x12, 0xFF, 0x00, 0x34, 0xFF, 0xFE, 0x56 };
+                byte[] frame = { 0xFF, 0xFF, 0x00, 0x01, 0xFF, 0xFE, 0x00, 0x03, 0x80, 0x00, 0x7F, 0xFF, 0, 0, 0xFF, 0xFE };
+                output.Write(junk, 0, junk.Length);
+                output.Write(frame, 0, frame.Length);
+                output.Flush();
+                Thread.Sleep(500);
+                lock (frames)
+                {
+                    Assert.Single(frames);
+                    Assert.Equal(new short[] { 0, 1, -2, 3, short.MinValue, short.MaxValue }, frames[0]);
+                }
+                scope.stopCapture();
+            }
+        }
+    }
+}
