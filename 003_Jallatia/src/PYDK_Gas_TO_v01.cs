@@ -407,7 +407,7 @@ namespace Jallatia
                 {
                     wasStreaming = true;
                     // Wait for frame available
-                    if (serialPort.BytesToRead >= _noChannels * 2 + 4)
+                    if (serialPort.BytesToRead >= rxBuffer.Length)
                     {
                         serialPort.Read(rxBuffer, 0, rxBuffer.Length);
                         // Resync loop as for the infrared board; tries never changes, so only a
@@ -451,7 +451,7 @@ namespace Jallatia
                         {
                             // Need to look for two returns for when we read a full response
                             // can rbuild some state into the timeout error.  and throw a second timeout 
-                            while ((my.Length >= 2) && (my[my.Length - 1] != 'k') && (my[my.Length - 2] != 'o'))
+                            while ((my.Length < 2) || (my[my.Length - 1] != 'k') || (my[my.Length - 2] != 'o'))
                             {
                                 my = serialPort.ReadLine();
                             }
@@ -635,6 +635,8 @@ namespace Jallatia
                 isConnected = false;
                 isStreaming = false;
                 wasStreaming = false;
+                // Releases a caller waiting in the commandToSend setter.
+                _commandToSend = 0;
             }
 
         }

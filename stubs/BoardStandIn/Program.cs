@@ -4,6 +4,7 @@
 //   mono BoardStandIn.exe arran <pty> [devices]   the sensor board (PYDK_Asic_Arran_v01's protocol)
 //   mono BoardStandIn.exe chopper <pty>            the optical chopper
 //   mono BoardStandIn.exe scope <pty>              a streaming scope board (PYDK_Scope_v01's protocol)
+//   mono BoardStandIn.exe gas <pty>                a gas sensing board (PYDK_Gas_TO_v01's protocol)
 using System;
 using System.IO;
 
@@ -15,7 +16,7 @@ namespace BoardStandIn
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope <pty> [devices]");
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas <pty> [devices]");
                 return 2;
             }
             // One stream reads and one writes, so frames can go out while a read waits.
@@ -32,6 +33,9 @@ namespace BoardStandIn
                         break;
                     case "scope":
                         new ScopeBoard(input, output).Run();
+                        break;
+                    case "gas":
+                        new GasBoard(input, output).Run();
                         break;
                     default:
                         Console.Error.WriteLine("unknown device " + args[0]);
