@@ -5,6 +5,7 @@
 //   mono BoardStandIn.exe chopper <pty>            the optical chopper
 //   mono BoardStandIn.exe scope <pty>              a streaming scope board (PYDK_Scope_v01's protocol)
 //   mono BoardStandIn.exe gas <pty>                a gas sensing board (PYDK_Gas_TO_v01's protocol)
+//   mono BoardStandIn.exe titan <pty>              a measurement card (PYDK_Titan_v01's text commands)
 using System;
 using System.IO;
 
@@ -16,7 +17,7 @@ namespace BoardStandIn
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas <pty> [devices]");
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas|titan <pty> [devices]");
                 return 2;
             }
             // One stream reads and one writes, so frames can go out while a read waits.
@@ -36,6 +37,9 @@ namespace BoardStandIn
                         break;
                     case "gas":
                         new GasBoard(input, output).Run();
+                        break;
+                    case "titan":
+                        new TitanCard(input, output).Run();
                         break;
                     default:
                         Console.Error.WriteLine("unknown device " + args[0]);
