@@ -462,7 +462,7 @@ namespace Jallatia
                         {
                             // Need to look for two returns for when we read a full response
                             // can rbuild some state into the timeout error.  and throw a second timeout 
-                            while((my.Length >= 2) && (my[my.Length - 1] != 'k') && (my[my.Length - 2] != 'O'))
+                            while((my.Length < 2) || (my[my.Length - 1] != 'k') || (my[my.Length - 2] != 'O'))
                             {
                                 my = serialPort.ReadLine();
                             }
@@ -591,6 +591,8 @@ namespace Jallatia
                 isConnected = false;
                 isStreaming = false;
                 wasStreaming = false;
+                // Releases a caller waiting in the commandToSend setter.
+                _commandToSend = 0;
             }
 
         }

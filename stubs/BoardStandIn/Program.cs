@@ -6,6 +6,7 @@
 //   mono BoardStandIn.exe scope <pty>              a streaming scope board (PYDK_Scope_v01's protocol)
 //   mono BoardStandIn.exe gas <pty>                a gas sensing board (PYDK_Gas_TO_v01's protocol)
 //   mono BoardStandIn.exe titan <pty>              a measurement card (PYDK_Titan_v01's text commands)
+//   mono BoardStandIn.exe plata <pty>              an ASIC data board (PYDK_Asic_Plata_v01's protocol)
 using System;
 using System.IO;
 
@@ -17,7 +18,7 @@ namespace BoardStandIn
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas|titan <pty> [devices]");
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas|titan|plata <pty> [devices]");
                 return 2;
             }
             // One stream reads and one writes, so frames can go out while a read waits.
@@ -40,6 +41,9 @@ namespace BoardStandIn
                         break;
                     case "titan":
                         new TitanCard(input, output).Run();
+                        break;
+                    case "plata":
+                        new PlataBoard(input, output).Run();
                         break;
                     default:
                         Console.Error.WriteLine("unknown device " + args[0]);
