@@ -14,12 +14,15 @@ namespace BoardStandIn
     public class ArranBoard
     {
         const byte All = 0x2A;
-        const int FrameChannels = 5;
 
         readonly Stream input;
         readonly Stream output;
         readonly object writeLock = new object();
         readonly int devices;
+        readonly byte boardType;
+        // The number of CCP bytes a read or write of all channels carries: 5 for the evaluation
+        // board (0x77), 4 for the boards that SensorConfiguration registers with the driver.
+        readonly int FrameChannels;
 
         // Registers. CCP has one byte per slot (device * 5 + channel); Config maps the seven frame
         // channels to slot codes (slot + 1, 0 = unassigned).
@@ -37,11 +40,13 @@ namespace BoardStandIn
         volatile bool streaming;
         Thread streamer;
 
-        public ArranBoard(Stream input, Stream output, int devices)
+        public ArranBoard(Stream input, Stream output, int devices, byte boardType)
         {
             this.input = input;
             this.output = output;
             this.devices = Math.Max(1, Math.Min(4, devices));
+            this.boardType = boardType;
+            FrameChannels = boardType == 0x77 ? 5 : 4;
             Reset();
         }
 
@@ -228,7 +233,7 @@ namespace BoardStandIn
                 case 0x17: emitterOnMs = a[0]; emitterOffMs = a[1]; Reply(); break;
                 case 0x18: emitterState = a[0]; Reply(); break;
                 case 0x19: Reply(0x00); break;
-                case 0x1A: Reply(0x77); break;
+                case 0x1A: Reply(boardType); break;
                 case 0x1B: Reply((byte)(unitId & 0xFF), (byte)(unitId >> 8)); break;
                 case 0x1C: unitId = (ushort)(a[0] + 256 * a[1]); Reply(); break;
                 case 0x1D: Reply((byte)devices); break;

@@ -1,7 +1,9 @@
 // Stand-in for the devices that are not here: the sensor board and the optical chopper. Each runs
 // at the far end of a serial line (one end of a socat pty pair, opened here as a plain file) and
 // answers its protocol as the program's drivers expect it.
-//   mono BoardStandIn.exe arran <pty> [devices]   the sensor board (PYDK_Asic_Arran_v01's protocol)
+//   mono BoardStandIn.exe arran <pty> [devices] [board type, hex]
+//                                                  the sensor board (PYDK_Asic_Arran_v01's protocol);
+//                                                  4 devices and the evaluation board (77) unless given
 //   mono BoardStandIn.exe chopper <pty>            the optical chopper
 //   mono BoardStandIn.exe scope <pty>              a streaming scope board (PYDK_Scope_v01's protocol)
 //   mono BoardStandIn.exe gas <pty>                a gas sensing board (PYDK_Gas_TO_v01's protocol)
@@ -18,7 +20,7 @@ namespace BoardStandIn
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas|titan|plata <pty> [devices]");
+                Console.Error.WriteLine("usage: BoardStandIn.exe arran|chopper|scope|gas|titan|plata <pty> [devices] [board type]");
                 return 2;
             }
             // One stream reads and one writes, so frames can go out while a read waits.
@@ -28,7 +30,8 @@ namespace BoardStandIn
                 switch (args[0])
                 {
                     case "arran":
-                        new ArranBoard(input, output, args.Length > 2 ? int.Parse(args[2]) : 4).Run();
+                        new ArranBoard(input, output, args.Length > 2 ? int.Parse(args[2]) : 4,
+                                       args.Length > 3 ? Convert.ToByte(args[3], 16) : (byte)0x77).Run();
                         break;
                     case "chopper":
                         new Chopper(input, output).Run();

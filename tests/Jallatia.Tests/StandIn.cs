@@ -30,7 +30,9 @@ namespace Jallatia.Tests
             if (deviceKind != null)
             {
                 string exe = Path.Combine(Root, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
-                device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + deviceKind + " " + FarEnd) { UseShellExecute = false });
+                // "kind [options]": the options follow the pty on the stand-in's command line.
+                string[] kind = deviceKind.Split(new[] { ' ' }, 2);
+                device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + kind[0] + " " + FarEnd + (kind.Length > 1 ? " " + kind[1] : "")) { UseShellExecute = false });
                 Thread.Sleep(300);
             }
         }
