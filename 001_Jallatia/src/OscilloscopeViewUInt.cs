@@ -495,15 +495,19 @@ namespace Jallatia
             try
             {
                 uint data = 0;
-                // dta must be two-dimensional. The boxed type must be exactly short, double, long
-                // or int; any other type throws, and the catch drops the sample.
+                // dta must be two-dimensional. The boxed type must be exactly uint, short, double,
+                // long or int; any other type throws, and the catch drops the sample.
                 object x = dta.GetValue(ix, iy);
                 double d = 0;
                 Type t = x.GetType();
                 short s = 0;
                 long l = 0;
                 int n = 0;
-                if (t == s.GetType())
+                if (t == data.GetType())
+                {
+                    data = (uint)x;
+                }
+                else if (t == s.GetType())
                 {
                     // Unchecked cast: a negative short wraps, so -1 becomes 4294967295.
                     data = (uint)(short)x;
@@ -609,6 +613,13 @@ namespace Jallatia
             hScrollBar.Maximum = 4095;
             MouseWheel += OsciliscopeView_MouseWheel;
 
+            // The window opens on the same starting ranges as the other scope windows (x 0 to 400,
+            // y 0 to 3000), so the first paint has a span to divide by; Default widens y to the
+            // whole uint range.
+            xMin = xMinDefault;
+            xMax = xMaxDefault;
+            yMin = 0;
+            yMax = 3000;
             updateLabels();
             setPanelSize();
             updateEvent = new DataArrivedEvent(update);

@@ -36,7 +36,8 @@ namespace Jallatia.Tests
 
                 gas.emmiterFrequency = 9;
                 typeof(PYDK_Gas_TO_v01).GetField("_emitterFrequency", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(gas, 0);
-                // The board's settings line gives the frequency back.
+                // The board's settings line gives the frequency back (once the stream has restarted).
+                Thread.Sleep(300);
                 gas.getSettings();
                 Assert.Equal(9, gas.emmiterFrequency);
                 lock (frames) frames.Clear();
