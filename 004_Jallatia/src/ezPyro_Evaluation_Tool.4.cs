@@ -662,9 +662,10 @@ namespace Jallatia
                 if (!FreqLocked && LockingDeadtime == 0)
                     if (isMC2000FrequencyLocked())
                         FreqLocked = true;
-                // The sequence advances when a step's samples reach zero, or when no capture is
-                // active and the state is not 3. With -1 in state 3, the whole sequence ends.
-                if ((noSamplesLeft == 0) || ((noSamplesLeft == -1) && (SequenceState != 3)))
+                // The sequence advances once update() has closed a finished step's file (-1) and
+                // the state is not 3; advancing on 0 as well raced update() and wrote the next step
+                // into the old file. With -1 in state 3, the whole sequence ends.
+                if ((noSamplesLeft == -1) && (SequenceState != 3))
                 {
                     processTestSequence(0);
                 }

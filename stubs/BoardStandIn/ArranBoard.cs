@@ -11,13 +11,10 @@ using System.Threading;
 
 namespace BoardStandIn
 {
-    public class ArranBoard
+    public class ArranBoard : SerialDevice
     {
         const byte All = 0x2A;
 
-        readonly Stream input;
-        readonly Stream output;
-        readonly object writeLock = new object();
         readonly int devices;
         readonly byte boardType;
         // The number of CCP bytes a read or write of all channels carries: 5 for the evaluation
@@ -41,9 +38,8 @@ namespace BoardStandIn
         Thread streamer;
 
         public ArranBoard(Stream input, Stream output, int devices, byte boardType)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
             this.devices = Math.Max(1, Math.Min(4, devices));
             this.boardType = boardType;
             FrameChannels = boardType == 0x77 ? 5 : 4;
@@ -64,27 +60,11 @@ namespace BoardStandIn
             sleeping = false;
         }
 
-        int Next()
-        {
-            int b = input.ReadByte();
-            if (b < 0) throw new EndOfStreamException();
-            return b;
-        }
-
         byte[] Read(int count)
         {
             byte[] bytes = new byte[count];
             for (int i = 0; i < count; i++) bytes[i] = (byte)Next();
             return bytes;
-        }
-
-        void Send(byte[] bytes)
-        {
-            lock (writeLock)
-            {
-                output.Write(bytes, 0, bytes.Length);
-                output.Flush();
-            }
         }
 
         /// <summary>data, then "ok\n" and the block check that brings the host's XOR to 0.</summary>

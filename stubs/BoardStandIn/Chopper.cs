@@ -9,32 +9,22 @@ using System.Text.RegularExpressions;
 
 namespace BoardStandIn
 {
-    public class Chopper
+    public class Chopper : SerialDevice
     {
-        readonly Stream input;
-        readonly Stream output;
         int target = 100;
         int from = 100;
         DateTime changed = DateTime.MinValue;
         bool enabled;
 
         public Chopper(Stream input, Stream output)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
         }
 
         int Running()
         {
             double seconds = (DateTime.UtcNow - changed).TotalSeconds;
             return seconds >= 1 ? target : (int)Math.Round(from + (target - from) * seconds);
-        }
-
-        void Send(string text)
-        {
-            byte[] bytes = Encoding.ASCII.GetBytes(text);
-            output.Write(bytes, 0, bytes.Length);
-            output.Flush();
         }
 
         public void Run()

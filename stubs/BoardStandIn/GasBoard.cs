@@ -9,11 +9,8 @@ using System.Threading;
 
 namespace BoardStandIn
 {
-    public class GasBoard
+    public class GasBoard : SerialDevice
     {
-        readonly Stream input;
-        readonly Stream output;
-        readonly object writeLock = new object();
         volatile bool streaming;
 
         int channels = 2;
@@ -24,31 +21,9 @@ namespace BoardStandIn
         byte[][] coefficients = { new byte[16], new byte[16], new byte[16], new byte[16] };
 
         public GasBoard(Stream input, Stream output)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
             new Thread(Stream) { IsBackground = true }.Start();
-        }
-
-        int Next()
-        {
-            int b = input.ReadByte();
-            if (b < 0) throw new EndOfStreamException();
-            return b;
-        }
-
-        void Send(byte[] bytes)
-        {
-            lock (writeLock)
-            {
-                output.Write(bytes, 0, bytes.Length);
-                output.Flush();
-            }
-        }
-
-        void Line(string text)
-        {
-            Send(Encoding.ASCII.GetBytes(text + "\n"));
         }
 
         public void Run()

@@ -11,41 +11,16 @@ using System.Threading;
 
 namespace BoardStandIn
 {
-    public class PlataBoard
+    public class PlataBoard : SerialDevice
     {
-        readonly Stream input;
-        readonly Stream output;
-        readonly object writeLock = new object();
         volatile bool streaming;
         byte[] temperature = { 0x12, 0x34 };
         byte[] status = new byte[10];
 
         public PlataBoard(Stream input, Stream output)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
             new Thread(Stream) { IsBackground = true }.Start();
-        }
-
-        int Next()
-        {
-            int b = input.ReadByte();
-            if (b < 0) throw new EndOfStreamException();
-            return b;
-        }
-
-        void Send(byte[] bytes)
-        {
-            lock (writeLock)
-            {
-                output.Write(bytes, 0, bytes.Length);
-                output.Flush();
-            }
-        }
-
-        void Line(string text)
-        {
-            Send(Encoding.ASCII.GetBytes(text + "\n"));
         }
 
         public void Run()

@@ -9,26 +9,13 @@ using System.Threading;
 
 namespace BoardStandIn
 {
-    public class ScopeBoard
+    public class ScopeBoard : SerialDevice
     {
-        readonly Stream input;
-        readonly Stream output;
-        readonly object writeLock = new object();
         volatile bool streaming = true;
 
         public ScopeBoard(Stream input, Stream output)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
-        }
-
-        void Send(byte[] bytes)
-        {
-            lock (writeLock)
-            {
-                output.Write(bytes, 0, bytes.Length);
-                output.Flush();
-            }
         }
 
         public void Run()

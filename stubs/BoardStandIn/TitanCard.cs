@@ -9,26 +9,16 @@ using System.Text;
 
 namespace BoardStandIn
 {
-    public class TitanCard
+    public class TitanCard : SerialDevice
     {
-        readonly Stream input;
-        readonly Stream output;
         const int CardId = 1234;
         int samples = 500;
         int[] sample;
         int[] background;
 
         public TitanCard(Stream input, Stream output)
+            : base(input, output)
         {
-            this.input = input;
-            this.output = output;
-        }
-
-        void Send(string text)
-        {
-            byte[] bytes = Encoding.ASCII.GetBytes(text);
-            output.Write(bytes, 0, bytes.Length);
-            output.Flush();
         }
 
         static string Channels(int[] values)
