@@ -12,13 +12,6 @@ namespace Jallatia.Tests
     /// <summary>The main form and PYDK_Asic_Arran_v01 against the board stand-in over a pty.</summary>
     public class BoardTests
     {
-        static List<uint[,]> Record(PYDK_Asic_Arran_v01 detector)
-        {
-            var frames = new List<uint[,]>();
-            detector.addDelegate((d, t) => { lock (frames) frames.Add((uint[,])((uint[,])d).Clone()); });
-            return frames;
-        }
-
         [Fact]
         public void ConnectConfiguresTheBoardStreamsToTheScopesAndDisconnects()
         {
@@ -28,7 +21,7 @@ namespace Jallatia.Tests
                 try
                 {
                     form.Connect(board.Port);
-                    var frames = Record(MainForm.Detector);
+                    var frames = StandIn.Record<uint>(MainForm.Detector);
                     MainForm.Pump(1200);
 
                     Assert.Equal("Connected to : Jallatia board stand-in 1.0 on " + board.Port, form.Get<ToolStripStatusLabel>("toolStripStatusLabelPort").Text);
@@ -38,7 +31,7 @@ namespace Jallatia.Tests
                     Assert.Equal(Color.Green, form.Get<Label>("labelStConn").ForeColor);
 
                     uint[][] got;
-                    lock (frames) got = frames.Select(f => Enumerable.Range(0, 9).Select(r => f[r, 0]).ToArray()).ToArray();
+                    lock (frames) got = frames.ToArray();
                     Assert.True(got.Length > 50, got.Length + " frames");
                     for (int i = 1; i < got.Length; i++)
                         Assert.Equal((got[i - 1][7] + 1) & 0xFFFF, got[i][7]);
@@ -126,10 +119,10 @@ namespace Jallatia.Tests
                     Ui.Click(form.Get<Button>("ApplyFrequency"));
                     Assert.Equal("100", form.Get<TextBox>("DutyCycleOnTime").Text);
                     Ui.Click(form.Get<Button>("EmitterOnOffButton"));
-                    var frames = Record(MainForm.Detector);
+                    var frames = StandIn.Record<uint>(MainForm.Detector);
                     MainForm.Pump(1500);
                     byte[] emitter;
-                    lock (frames) emitter = frames.Select(f => (byte)f[8, 0]).ToArray();
+                    lock (frames) emitter = frames.Select(f => (byte)f[8]).ToArray();
                     // 100 ms on, 100 ms off at 10 ms a frame: runs of ten.
                     var runs = new List<int>();
                     for (int i = 1, run = 1; i < emitter.Length; i++)
@@ -143,7 +136,7 @@ namespace Jallatia.Tests
                     Ui.Click(form.Get<Button>("EmitterOnOffButton"));
                     lock (frames) frames.Clear();
                     MainForm.Pump(500);
-                    lock (frames) Assert.All(frames.Skip(5), f => Assert.Equal(0u, f[8, 0]));
+                    lock (frames) Assert.All(frames.Skip(5), f => Assert.Equal(0u, f[8]));
                 }
                 finally
                 {

@@ -16,8 +16,7 @@ namespace Jallatia.Tests
             using (var board = new StandIn("gas"))
             {
                 var gas = new PYDK_Gas_TO_v01 { comPort = board.Port };
-                var frames = new List<short[]>();
-                gas.addDelegate((d, t) => { var f = (short[,])d; lock (frames) frames.Add(Enumerable.Range(0, f.GetLength(0)).Select(i => f[i, 0]).ToArray()); });
+                var frames = StandIn.Record<short>(gas);
                 gas.startCapture();
                 Assert.True(gas.waitUntilDetectorStarted());
                 Assert.Equal("Gas board stand-in 1.0", gas.productString);

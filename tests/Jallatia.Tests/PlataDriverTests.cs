@@ -15,8 +15,7 @@ namespace Jallatia.Tests
             using (var board = new StandIn("plata"))
             {
                 var plata = new PYDK_Asic_Plata_v01 { comPort = board.Port };
-                var frames = new List<short[]>();
-                plata.addDelegate((d, t) => { var f = (short[,])d; lock (frames) frames.Add(Enumerable.Range(0, 8).Select(i => f[i, 0]).ToArray()); });
+                var frames = StandIn.Record<short>(plata);
                 plata.startCapture();
                 Assert.True(plata.waitUntilDetectorStarted());
                 Assert.Equal("Plata board stand-in 1.0", plata.productString);

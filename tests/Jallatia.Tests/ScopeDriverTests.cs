@@ -10,20 +10,13 @@ namespace Jallatia.Tests
     /// <summary>PYDK_Scope_v01 against the scope board stand-in over a pty.</summary>
     public class ScopeDriverTests
     {
-        static List<short[]> Record(Detector detector)
-        {
-            var frames = new List<short[]>();
-            detector.addDelegate((d, t) => { var f = (short[,])d; lock (frames) frames.Add(Enumerable.Range(0, 6).Select(i => f[i, 0]).ToArray()); });
-            return frames;
-        }
-
         [Fact]
         public void TheScopeDriverDecodesTheStreamPausesAndLetsACommandGo()
         {
             using (var board = new StandIn("scope"))
             {
                 var scope = new PYDK_Scope_v01 { comPort = board.Port };
-                var frames = Record(scope);
+                var frames = StandIn.Record<short>(scope);
                 scope.startCapture();
                 Assert.True(scope.waitUntilDetectorStarted());
                 Thread.Sleep(1000);
@@ -59,7 +52,7 @@ namespace Jallatia.Tests
             using (var output = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
             {
                 var scope = new PYDK_Scope_v01 { comPort = line.Port };
-                var frames = Record(scope);
+                var frames = StandIn.Record<short>(scope);
                 scope.startCapture();
                 Assert.True(scope.waitUntilDetectorStarted());
                 byte[] junk = { 0x12, 0xFF, 0x00, 0x34, 0xFF, 0xFE, 0x56 };

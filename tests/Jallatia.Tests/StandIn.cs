@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -35,6 +37,18 @@ namespace Jallatia.Tests
                 device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + kind[0] + " " + FarEnd + (kind.Length > 1 ? " " + kind[1] : "")) { UseShellExecute = false });
                 Thread.Sleep(300);
             }
+        }
+
+        /// <summary>Collects column 0 of every frame the driver delivers, as a row array per frame.</summary>
+        public static List<T[]> Record<T>(Detector detector)
+        {
+            var frames = new List<T[]>();
+            detector.addDelegate((d, t) =>
+            {
+                var f = (T[,])d;
+                lock (frames) frames.Add(Enumerable.Range(0, f.GetLength(0)).Select(i => f[i, 0]).ToArray());
+            });
+            return frames;
         }
 
         public void Dispose()
