@@ -75,15 +75,21 @@ namespace Jallatia
         }
 
         /// <summary>
-        /// File > Gas Concentration: the gas screen, given its two channels (frame channels 0 and 1,
-        /// signal and reference, as its RMS calculators take them), the emitter on and off times and
-        /// the sampling period, fed the board's frames while it is open.
+        /// File > Gas Concentration: the gas screen, given its two channels (signal and reference,
+        /// the rows 0 and 1 its RMS calculators take), the emitter on and off times and the sampling
+        /// period, fed the board's frames while it is open. Its signal is Scope 1 and its reference
+        /// Scope 2 (frame rows 1 and 2, moved to rows 0 and 1); the other rows stay as they are.
         /// </summary>
         private void gasConcentrationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             short[] emitterAndSampling = { (short)EmitterOnTime, (short)EmitterOffTime, (short)SampleTime };
             gasConcentrationForm gasForm = new gasConcentrationForm(2, emitterAndSampling);
-            DataArrivedEvent frames = gasForm.inEvent;
+            DataArrivedEvent frames = (data, time) =>
+            {
+                Array scopes = (Array)data.Clone();
+                Array.Copy(data, data.GetLength(1), scopes, 0, 2 * data.GetLength(1));
+                gasForm.inEvent(scopes, time);
+            };
             Detector.addDelegate(frames);
             gasForm.FormClosed += (s, args) => { if (Detector != null) Detector.removeDelegate(frames); };
             gasForm.Show();

@@ -9,14 +9,22 @@ namespace Jallatia.Tests
     /// <summary>The gas concentration screen, opened from the main form's File menu while the board streams.</summary>
     public class GasTests
     {
-        /// <summary>Connects, routes device U1's channel 1 to scope 1 (frame channel 0; channel 1 carries its channel 2), runs the emitter at 5 Hz and opens the gas screen.</summary>
+        /// <summary>
+        /// Connects, opens the Expert View, routes Scope 1 (the screen's signal) to device U1's
+        /// channel 2 and Scope 2 (its reference) to U1's channel 3 in the Scope Settings lists,
+        /// runs the emitter at 5 Hz and opens the gas screen.
+        /// </summary>
         static gasConcentrationForm OpenGasScreen(ezPyro_Evaluation_Tool form, StandIn board)
         {
             form.Connect(board.Port);
-            form.Get<ComboBox>("comboBox1").SelectedIndex = 0;
+            form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+            form.Get<TabControl>("tabControl1").SelectedTab = form.Get<TabPage>("tabPageScope");
+            form.Get<ComboBox>("comboBox2").SelectedItem = "Device U1 - Channel 2";
+            form.Get<ComboBox>("comboBox3").SelectedItem = "Device U1 - Channel 3";
+            form.Get<TabControl>("tabControl1").SelectedTab = form.Get<TabPage>("tabPage1");
             form.Get<TextBox>("FrequencyInputBox").Text = "5";
-            Ui.Click(form.Get<Button>("ApplyFrequency"));
-            Ui.Click(form.Get<Button>("EmitterOnOffButton"));
+            MainForm.Click(form, "ApplyFrequency");
+            MainForm.Click(form, "EmitterOnOffButton");
             form.Get<ToolStripMenuItem>("gasConcentrationToolStripMenuItem").PerformClick();
             MainForm.Pump(200);
             var gas = Application.OpenForms.OfType<gasConcentrationForm>().Single();
