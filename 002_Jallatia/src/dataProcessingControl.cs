@@ -108,7 +108,9 @@ namespace Jallatia
             //Convert Samples To MixedTypeArray
             toMixed = new ConvertSamplesToMixedTypeArray_Arran();
             toMixed.setDivider = Convert.ToUInt16(SampleRate);
-            toMixed.sensorConfig = PYDK_Asic_Arran_v01_StaticPropertiesDefinition.Config;
+            // The raw file's header names each of the screen's channels, so none is blanked (the
+            // board's scope routing does not describe the rows the screen is handed).
+            toMixed.sensorConfig = new byte[] { 1, 1, 1, 1, 1, 1, 1 };
             this.outEvent += toMixed.inEvent;
 
             //CSVFileWriters
