@@ -283,6 +283,7 @@ namespace Jallatia
                         MessageBox.Show("Timeout since last status packet received");
                         disconnectDevice();
                         initialPortScan();
+                        rescanPortsToolStripMenuItem.Visible = true;
                         labelStConn.ForeColor = Color.Red;
                         labelStStream.ForeColor = Color.Red;
                         labelStNorm.ForeColor = Color.Red;

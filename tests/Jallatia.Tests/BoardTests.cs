@@ -56,6 +56,37 @@ namespace Jallatia.Tests
         }
 
         [Fact]
+        public void TheWatchdogDisconnectsABoardThatFallsSilentAndARescanFindsItAgain()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                var texts = new List<string>();
+                Ui.DismissMessageBoxes(form, texts);
+                try
+                {
+                    form.Connect(board.Port);
+                    board.Detach();
+                    Assert.True(Ui.Until(() => MainForm.Detector == null, 15000));
+                    Assert.Equal(new[] { "Timeout since last status packet received" }, texts);
+                    Assert.False(form.Get<GroupBox>("groupBoxRegisters").Enabled);
+                    Assert.Equal(Color.Red, form.Get<Label>("labelStConn").ForeColor);
+                    var rescan = form.Get<ToolStripMenuItem>("rescanPortsToolStripMenuItem");
+                    Assert.True(rescan.Available);
+                    Assert.DoesNotContain(form.DeviceMenu(), i => i.Text.StartsWith(board.Port + " "));
+
+                    board.Attach();
+                    rescan.PerformClick();
+                    Assert.Contains(form.DeviceMenu(), i => i.Text.StartsWith(board.Port + " "));
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
         public void SensorOnesWupDialogWritesDeviceOneWhateverDeviceWasSelected()
         {
             using (var board = new StandIn())

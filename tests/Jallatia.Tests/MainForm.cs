@@ -86,9 +86,9 @@ namespace Jallatia.Tests
 
         /// <summary>
         /// Closes every message box that comes up while the form is open (as OK does) and counts
-        /// them.
+        /// them; their messages go into texts where it is given.
         /// </summary>
-        public static Func<int> DismissMessageBoxes(Form owner)
+        public static Func<int> DismissMessageBoxes(Form owner, System.Collections.Generic.List<string> texts = null)
         {
             int count = 0;
             new Thread(() =>
@@ -101,7 +101,11 @@ namespace Jallatia.Tests
                     {
                         foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && f.GetType().Name == "MessageBoxForm").ToArray())
                         {
-                            if (closed.Add(box)) Interlocked.Increment(ref count);
+                            if (closed.Add(box))
+                            {
+                                if (texts != null) lock (texts) texts.Add(DialogTests.Field<string>(box, "msgbox_text"));
+                                Interlocked.Increment(ref count);
+                            }
                             box.BeginInvoke(new Action(() => { box.DialogResult = DialogResult.OK; box.Close(); }));
                         }
                     }

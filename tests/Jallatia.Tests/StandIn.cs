@@ -20,7 +20,7 @@ namespace Jallatia.Tests
         public readonly string Port;
         public readonly string FarEnd;
         readonly Process socat;
-        readonly Process device;
+        Process device;
 
         public StandIn(string deviceKind = "arran")
         {
@@ -29,14 +29,22 @@ namespace Jallatia.Tests
             FarEnd = "/tmp/jallatia-test-" + n;
             socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + FarEnd) { UseShellExecute = false });
             for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(FarEnd)); i++) Thread.Sleep(50);
-            if (deviceKind != null)
-            {
-                string exe = Path.Combine(Root, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
-                // "kind [options]": the options follow the pty on the stand-in's command line.
-                string[] kind = deviceKind.Split(new[] { ' ' }, 2);
-                device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + kind[0] + " " + FarEnd + (kind.Length > 1 ? " " + kind[1] : "")) { UseShellExecute = false });
-                Thread.Sleep(300);
-            }
+            if (deviceKind != null) Attach(deviceKind);
+        }
+
+        /// <summary>Starts the device stand-in at the far end: "kind [options]", the options following the pty on its command line.</summary>
+        public void Attach(string deviceKind = "arran")
+        {
+            string exe = Path.Combine(Root, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
+            string[] kind = deviceKind.Split(new[] { ' ' }, 2);
+            device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + kind[0] + " " + FarEnd + (kind.Length > 1 ? " " + kind[1] : "")) { UseShellExecute = false });
+            Thread.Sleep(300);
+        }
+
+        /// <summary>Stops the device stand-in and leaves the line open, as a board that falls silent.</summary>
+        public void Detach()
+        {
+            Stop(device);
         }
 
         /// <summary>Collects column 0 of every frame the driver delivers, as a row array per frame.</summary>
@@ -51,13 +59,16 @@ namespace Jallatia.Tests
             return frames;
         }
 
+        static void Stop(Process p)
+        {
+            if (p == null) return;
+            try { if (!p.HasExited) { p.Kill(); p.WaitForExit(2000); } } catch (Exception) { }
+        }
+
         public void Dispose()
         {
-            foreach (Process p in new[] { device, socat })
-            {
-                if (p == null) continue;
-                try { if (!p.HasExited) { p.Kill(); p.WaitForExit(2000); } } catch (Exception) { }
-            }
+            Stop(device);
+            Stop(socat);
             File.Delete(Port);
             File.Delete(FarEnd);
         }
