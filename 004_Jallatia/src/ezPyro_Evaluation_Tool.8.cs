@@ -526,10 +526,13 @@ namespace Jallatia
                             Detector.Config = currentConfig;
                         }
 
-                        // The device chosen before the load is selected again so the AFE and WUP
-                        // fields show its registers.
+                        // The device chosen before the load is selected again so the CCP, AFE and
+                        // WUP fields show its registers; its CCP is read with its own config.
                         DeviceSelected = currentDeviceSelected;
                         Detector.SelectedDevice = DeviceSelected;
+                        Detector.Config = new byte[] { (byte)(DeviceSelected * 5 + 1), (byte)(DeviceSelected * 5 + 2), (byte)(DeviceSelected * 5 + 3), (byte)(DeviceSelected * 5 + 4), (byte)(DeviceSelected * 5 + 5), 0, 0 };
+                        fillCPP(Detector.reg_CCP);
+                        Detector.Config = currentConfig;
                         fillAFE(Detector.reg_AFE);
                         fillWUP(Detector.reg_WUP);
 
@@ -1009,7 +1012,7 @@ namespace Jallatia
                 // before the config is narrowed for this view.
                 byte[] currentConfig = { 1, 2, 3, 4, 5, 0, 0 };
                 Detector.Config = (byte[])currentConfig.Clone();
-                byte[] Original = (byte[])Detector._reg_CCP.Clone();
+                byte[] Original = (byte[])Detector.reg_CCP.Clone();
 
                 currentConfig[0] = 0; //Doesn't matter for what GUI layout we have, but need to define.
                 Detector.Config = (byte[])currentConfig.Clone();

@@ -87,6 +87,43 @@ namespace Jallatia.Tests
         }
 
         [Fact]
+        public void TheViewMenuSwitchesLayoutsAndThe2x2ViewShowsU1sRegisters()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                Ui.DismissMessageBoxes(form);
+                try
+                {
+                    form.Connect(board.Port);
+                    form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+                    Assert.True(form.Get<GroupBox>("groupBoxRegisters").Visible);
+                    string[] u1 = { "00001101", "00000001", "00000111", "00001101" };
+                    for (int c = 1; c <= 4; c++) form.Get<TextBox>("textBoxCCP" + c).Text = u1[c - 1];
+                    MainForm.Click(form, "buttonApplyCCP");
+
+                    // Sensor 3's panel writes device U3 (Config slots 11-15) last.
+                    form.Get<ToolStripMenuItem>("multipleSinglePixelSensorsToolStripMenuItem").PerformClick();
+                    Assert.False(form.Get<GroupBox>("groupBoxRegisters").Visible);
+                    form.Get<TextBox>("MultiViewSensor3CCPTextBox").Text = "01010101";
+                    MainForm.Click(form, "MultiSensorViewSensor3Apply");
+                    var detector = MainForm.Detector;
+                    byte[] routing = (byte[])detector.Config.Clone();
+                    detector.Config = new byte[] { 11, 12, 13, 14, 15, 0, 0 };
+                    Assert.Equal(0x55, detector.reg_CCP[2]);
+                    detector.Config = routing;
+
+                    form.Get<ToolStripMenuItem>("single2x2SensorToolStripMenuItem").PerformClick();
+                    Assert.Equal(u1, Enumerable.Range(1, 4).Select(n => form.Get<TextBox>("MultiViewSensor" + n + "CCPTextBox").Text));
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
         public void SensorOnesWupDialogWritesDeviceOneWhateverDeviceWasSelected()
         {
             using (var board = new StandIn())

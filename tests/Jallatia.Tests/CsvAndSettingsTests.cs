@@ -112,6 +112,11 @@ namespace Jallatia.Tests
                 {
                     form.Connect(board.Port);
                     var detector = MainForm.Detector;
+                    // U1's channel 2 at gain 64, where the other devices keep gain 1.
+                    form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+                    var channel2 = form.Get<TextBox>("textBoxCCP2");
+                    channel2.Text = "00000001";
+                    MainForm.Click(form, "buttonApplyCCP");
                     string file = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".txt");
                     // A longer file already there must not leave its tail behind.
                     File.WriteAllText(file, new string('x', 20000));
@@ -121,7 +126,11 @@ namespace Jallatia.Tests
                     detector.SelectedDevice = 0;
                     detector.reg_AFE = new byte[] { 9, 0x49, 0, 0, 0 };
                     Assert.Equal(0x49, detector.reg_AFE[1]);
+                    channel2.Text = "00001101";
+                    MainForm.Click(form, "buttonApplyCCP");
                     Assert.True((bool)form.Call("loadConfigFileData", file));
+                    // The boxes show the selected device U1, not the last device loaded.
+                    Assert.Equal("00000001", channel2.Text);
                     detector.SelectedDevice = 0;
                     Assert.Equal(0x09, detector.reg_AFE[1]);
                     Assert.Equal(configBefore, detector.Config);
