@@ -124,6 +124,120 @@ namespace Jallatia.Tests
         }
 
         [Fact]
+        public void ExpertCcpBoxesRefuseNonBinaryEntriesAndApplyReachesTheDevice()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                var texts = new List<string>();
+                Ui.DismissMessageBoxes(form, texts);
+                try
+                {
+                    form.Connect(board.Port);
+                    form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+                    var channel2 = form.Get<TextBox>("textBoxCCP2");
+                    channel2.Text = "00002101";
+                    MainForm.Click(form, "buttonApplyCCP");
+                    Assert.True(Ui.Until(() => texts.Count > 0, 3000));
+                    Assert.Equal(new[] { "Only binary values may be entered into registers" }, texts);
+                    // Refilled from the device, which kept its value.
+                    Assert.Equal("00001101", channel2.Text);
+
+                    channel2.Text = "00000001";
+                    MainForm.Click(form, "buttonApplyCCP");
+                    channel2.Text = "";
+                    MainForm.Click(form, "buttonRefreshCCP");
+                    Assert.Equal("00000001", channel2.Text);
+                    // Scope 1 carries U1's channel 2: at gain 64 its sine swings far beyond gain 1's +-100 a reading.
+                    var frames = StandIn.Record<uint>(MainForm.Detector);
+                    MainForm.Pump(1200);
+                    lock (frames) Assert.Contains(frames, f => Math.Abs((int)f[1] - 10 * 16384) > 10 * 3000);
+                    Assert.Single(texts);
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void ChoosingU2FillsTheRegisterBoxesFromDeviceTwo()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    var detector = MainForm.Detector;
+                    detector.Config = new byte[] { 6, 7, 8, 9, 10, 0, 0 };
+                    detector.reg_CCP = new byte[] { 0x0D, 0x0D, 0x03, 0x0D, 0x0D };
+                    form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+                    form.Get<TabControl>("tabControl1").SelectedTab = form.Get<TabPage>("tabPage1");
+                    Assert.Equal("00001101", form.Get<TextBox>("textBoxCCP2").Text);
+                    MainForm.Click(form, "button2");
+                    // U2's channel 2 and its AFE (a slave, 0D); U1's are 00001101 and 00001001.
+                    Assert.Equal("00000011", form.Get<TextBox>("textBoxCCP2").Text);
+                    Assert.Equal("00001101", form.Get<TextBox>("textBoxAFE1").Text);
+                    Assert.Equal(Color.Green, form.Get<Button>("button2").BackColor);
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void ScopeSettingsRouteAndScaleTheScopesAndADoubleClickOpensAFloatingScope()
+        {
+            using (var board = new StandIn())
+            {
+                var form = MainForm.Start();
+                try
+                {
+                    form.Connect(board.Port);
+                    form.Get<ToolStripMenuItem>("detailedViewToolStripMenuItem").PerformClick();
+                    form.Get<TextBox>("textBoxCCP3").Text = "00000001";
+                    MainForm.Click(form, "buttonApplyCCP");
+                    form.Get<TabControl>("tabControl1").SelectedTab = form.Get<TabPage>("tabPageScope");
+                    var scope1 = form.Get<OscilloscopeWindow>("Osc1");
+                    Func<int> swing = () =>
+                    {
+                        scope1.dataRef.clear();
+                        MainForm.Pump(1200);
+                        return Enumerable.Range(0, scope1.dataRef.getDataLength()).Max(i => Math.Abs((int)scope1.dataRef.getValue(i)));
+                    };
+                    // Scope 1 shows U1's channel 2 at gain 1, then its channel 3 at gain 64.
+                    Assert.InRange(swing(), 1, 300);
+                    form.Get<ComboBox>("comboBox2").SelectedItem = "Device U1 - Channel 3";
+                    Assert.InRange(swing(), 3000, 6400);
+
+                    form.Get<NumericUpDown>("numericUpDown_PlotMaxY").Value = 7000;
+                    form.Get<NumericUpDown>("numericUpDown_PlotMinY").Value = -7000;
+                    form.Get<NumericUpDown>("numericUpDown_PlotRangeX").Value = 200;
+                    MainForm.Click(form, "button_PlotScaling");
+                    for (int n = 1; n <= 4; n++)
+                    {
+                        var properties = form.Get<OscilloscopeWindow>("Osc" + n).propertiesForm;
+                        Assert.Equal(new[] { 7000, -7000, 200 }, new[] { properties.yMax, properties.yMin, properties.xMax });
+                    }
+
+                    var plot = DialogTests.Field<Panel>(scope1, "panel1");
+                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(plot, new object[] { EventArgs.Empty });
+                    var floating = Application.OpenForms.OfType<OscilloscopeView>().Single();
+                    Assert.True(Ui.Until(() => floating.dataRef.getDataLength() > 50, 3000));
+                    floating.Close();
+                }
+                finally
+                {
+                    MainForm.Close(form);
+                }
+            }
+        }
+
+        [Fact]
         public void SensorOnesWupDialogWritesDeviceOneWhateverDeviceWasSelected()
         {
             using (var board = new StandIn())
