@@ -527,12 +527,11 @@ namespace Jallatia
                         }
 
                         // The device chosen before the load is selected again so the CCP, AFE and
-                        // WUP fields show its registers; its CCP is read with its own config.
+                        // WUP fields show its registers; its CCP is read with its own config, as
+                        // the CCP Refresh button reads it.
                         DeviceSelected = currentDeviceSelected;
                         Detector.SelectedDevice = DeviceSelected;
-                        Detector.Config = new byte[] { (byte)(DeviceSelected * 5 + 1), (byte)(DeviceSelected * 5 + 2), (byte)(DeviceSelected * 5 + 3), (byte)(DeviceSelected * 5 + 4), (byte)(DeviceSelected * 5 + 5), 0, 0 };
-                        fillCPP(Detector.reg_CCP);
-                        Detector.Config = currentConfig;
+                        buttonRefreshCCP_Click(this, EventArgs.Empty);
                         fillAFE(Detector.reg_AFE);
                         fillWUP(Detector.reg_WUP);
 
