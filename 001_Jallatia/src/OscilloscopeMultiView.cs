@@ -626,8 +626,8 @@ namespace Jallatia
         {
             // Moves the window to start at the thumb and shifts xMax by the same amount to keep
             // the visible width. For example, 0..400 scrolled to 100 becomes 100..500.
-            int delta = hScrollBar.Value - propertiesForm.xMin;
-            propertiesForm.xMin = (Int16)(hScrollBar.Value);
+            int delta = e.NewValue - propertiesForm.xMin;
+            propertiesForm.xMin = (Int16)(e.NewValue);
             propertiesForm.xMax += delta;//make sure we dont set a limit that cant be reached.
             updateLabels();
         }

@@ -281,6 +281,8 @@ namespace Jallatia
                     myParent.updateLabels();
                 if (myParentWin != null)
                     myParentWin.updateLabels();
+                if (myParentMulti != null)
+                    myParentMulti.updateLabels();
             }
         }
         // Gets called when form visible
@@ -333,7 +335,8 @@ namespace Jallatia
                 myParent.updateLabels();
             if (myParentWin != null)
                 myParentWin.updateLabels();
-
+            if (myParentMulti != null)
+                myParentMulti.updateLabels();
         }
         /// <summary>
         /// Discards nothing: text typed since the last Ok stays in the box.

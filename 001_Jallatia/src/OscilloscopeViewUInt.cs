@@ -116,15 +116,13 @@ namespace Jallatia
                 // allowed.
                 if (yMax - 1 > yMin || e.Delta > 0)
                 {
-                    yMax = yMax + (uint)(e.Delta);
-                    yMin = yMin - (uint)(e.Delta);
+                    // Summed as long, so the limits clamp at the ends of the uint range instead
+                    // of wrapping.
+                    yMax = (uint)Math.Min((long)yMax + e.Delta, 4294967295);
+                    yMin = (uint)Math.Max((long)yMin - e.Delta, 0);
                     // Keeps the y span nonzero for convertToWindowCordinates.
                     if (yMax - 1 <= yMin)
                         yMax = yMin + 1;
-                    if (yMax > 4294967295)
-                        yMax = 4294967295;
-                    if (yMin < 0)
-                        yMin = 0;
                     updateLabels();
                 }
             }
@@ -215,16 +213,16 @@ namespace Jallatia
 
         private void vScrollBar_Scroll(object sender, ScrollEventArgs e)
         {
-            // A negative difference wraps to a large uint, and adding it is subtraction modulo
-            // 2^32. Both ends shift by the same amount in either direction. Moving the thumb up
-            // lowers Value and raises the range.
-            uint change = (uint)(e.OldValue - e.NewValue);
-            yMin = yMin + (uint)change;
-            yMax = yMax + (uint)change;
+            // Both ends shift by the same amount in either direction, summed as long so that
+            // neither wraps below zero; yMin stays below yMax. Moving the thumb up lowers Value
+            // and raises the range.
+            long change = e.OldValue - e.NewValue;
+            yMin = (uint)Math.Max(yMin + change, 0);
+            yMax = (uint)Math.Max(yMax + change, 1);
             if (yMax > vScrollBar.Maximum)
                 yMax = (uint)vScrollBar.Maximum;
-            if (yMin < vScrollBar.Minimum)
-                yMin = (uint)vScrollBar.Minimum;
+            if (yMin >= yMax)
+                yMin = yMax - 1;
             updateLabels();
         }
 
@@ -474,8 +472,8 @@ namespace Jallatia
         private void hScrollBar_Scroll(object sender, ScrollEventArgs e)
         {
             // Pan: xMax moves by the same amount as xMin, so the visible span is unchanged.
-            int i = hScrollBar.Value - xMin;
-            xMin = hScrollBar.Value;
+            int i = e.NewValue - xMin;
+            xMin = e.NewValue;
             xMax = xMax + i;
             updateLabels();
         }
@@ -641,7 +639,7 @@ namespace Jallatia
             float yDataSize = Convert.ToSingle((float)(yMax - yMin));
             float yScale = panel1.Height / yDataSize;
             float xScale = panel1.Width / xDataSize;
-            return new Point() { X = Convert.ToInt32(xScale * (float)(x - xMin)), Y = panel1.Height - Convert.ToInt32(yScale * (float)(y - yMin)) };
+            return new Point() { X = Convert.ToInt32(xScale * (float)(x - xMin)), Y = panel1.Height - Convert.ToInt32(yScale * (float)((long)y - yMin)) };
         }
 
         private void panel1_MouseDown(object sender, MouseEventArgs e)
@@ -681,7 +679,7 @@ namespace Jallatia
                     xMax += xChange;
                 }
                 // If the pan would pass zero, the window is pinned at xMin 0 and keeps its span.
-                if (xMin + xChange < 0)
+                else if (xMin + xChange < 0)
                 {
                     xMax -= xMin;
                     xMin = 0;

@@ -347,6 +347,9 @@ namespace Jallatia
                                 e.Graphics.FillPolygon(brushL, ptsL);
                                 e.Graphics.DrawLine(penLine, ptsWT1, 0, ptsWT1, Height);
                                 e.Graphics.DrawLine(penLine, ptsWT2, 0, ptsWT2, Height);
+                                penLine.Dispose();
+                                brushU.Dispose();
+                                brushL.Dispose();
                             }
                         }
 
@@ -630,8 +633,8 @@ namespace Jallatia
         {
 
             // xMin follows the thumb, and xMax moves by the same amount, keeping the width.
-            int differnce = hScrollBar.Value - propertiesForm.xMin;
-            propertiesForm.xMin = hScrollBar.Value;
+            int differnce = e.NewValue - propertiesForm.xMin;
+            propertiesForm.xMin = e.NewValue;
             propertiesForm.xMax += differnce;
             updateLabels();
         }
@@ -804,7 +807,7 @@ namespace Jallatia
                 }
                 // Rather than going negative, the window shifts left by exactly xMin, keeping its
                 // width and stopping at 0.
-                if (propertiesForm.xMin + dx <0)
+                else if (propertiesForm.xMin + dx <0)
                 {
                     propertiesForm.xMax -=  propertiesForm.xMin;
                     propertiesForm.xMin =0;

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -34,6 +36,54 @@ namespace Jallatia.Tests
             finally
             {
                 multi.Close();
+                uints.Close();
+            }
+        }
+
+        static void Raise(Control control, string handler, EventArgs e)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+        }
+
+        [Fact]
+        public void TheUIntScopeClampsItsYRangeAtTheEndsOfUIntAndPlotsSamplesBelowIt()
+        {
+            var uints = new OscilloscopeViewUInt(2, 0);
+            uints.Show();
+            try
+            {
+                var vScroll = DialogTests.Field<VScrollBar>(uints, "vScrollBar");
+                // Default, then the wheel turned up over the vertical bar: the whole range stays.
+                // (Each paint of the whole range scans it for grid lines: no pumping here.)
+                Raise(DialogTests.Field<Button>(uints, "defaultButton"), "OnClick", EventArgs.Empty);
+                Raise(vScroll, "OnMouseEnter", EventArgs.Empty);
+                Raise(uints, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+                Assert.Equal(0u, uints.yMin);
+                Assert.Equal(uint.MaxValue, uints.yMax);
+
+                // y 0..3000, the thumb moved down 10: the range stops at 0.
+                uints.yMin = 0;
+                uints.yMax = 3000;
+                Raise(vScroll, "OnScroll", new ScrollEventArgs(ScrollEventType.SmallIncrement, 1500, 1510));
+                Assert.Equal(0u, uints.yMin);
+                Assert.True(uints.yMax > uints.yMin && uints.yMax <= 3000);
+
+                // y 1000..1100 typed into the limit boxes, then a sample below 1000 arrives.
+                var yMinBox = DialogTests.Field<TextBox>(uints, "label_yMin");
+                var yMaxBox = DialogTests.Field<TextBox>(uints, "label_yMax");
+                yMaxBox.Text = "1100";
+                Raise(yMaxBox, "OnLeave", EventArgs.Empty);
+                yMinBox.Text = "1000";
+                Raise(yMinBox, "OnLeave", EventArgs.Empty);
+                Assert.Equal(1000u, uints.yMin);
+                uints.updateEvent(new uint[,] { { 0 }, { 0 }, { 1050 } }, DateTime.Now);
+                uints.updateEvent(new uint[,] { { 0 }, { 0 }, { 500 } }, DateTime.Now);
+                var panel = DialogTests.Field<Panel>(uints, "panel1");
+                using (var bitmap = new Bitmap(panel.Width, panel.Height))
+                    panel.DrawToBitmap(bitmap, panel.ClientRectangle);
+            }
+            finally
+            {
                 uints.Close();
             }
         }
