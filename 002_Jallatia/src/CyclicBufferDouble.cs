@@ -25,9 +25,7 @@ namespace Jallatia
 				place = (double)value;
 				try
 				{
-					// Each value is rounded to a 16-bit integer; values outside that range are
-					// stored as 0.
-					add(Convert.ToInt16(place));
+					add(place);
 				}
 				catch (Exception)
 				{
@@ -66,9 +64,8 @@ namespace Jallatia
 
 		public void fillBuffer(double value)
 		{
-			// The bound is re-read every pass, so on a partly filled buffer it grows as values are
-			// added.
-			for (int i = 0; i < getDataLength(); i++)
+			// One value per slot of the buffer's capacity, so afterwards it is full of value.
+			for (int i = 0; i < data.Length; i++)
 			{
 				add(value);
 			}
@@ -203,15 +200,15 @@ namespace Jallatia
 				double max = 0;
 				if (length > 0)
 				{
-					max = data[0];
+					max = Math.Abs(data[0]);
 				}
 				if (length > 1)
 				{
 					for (int i = 1; i < length; i++)
 					{
-						if ((data[i]) > max)
+						if (Math.Abs(data[i]) > max)
 						{
-							max = data[i];
+							max = Math.Abs(data[i]);
 						}
 					}
 				}

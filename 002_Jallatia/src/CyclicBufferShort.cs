@@ -82,7 +82,7 @@ namespace Jallatia
         /// </summary>
         public void fillBuffer(Int16 value)
         {
-            for (int i = 0; i < getDataLength(); i++)
+            for (int i = 0; i < data.Length; i++)
             {
                 add(value);
             }
@@ -198,9 +198,8 @@ namespace Jallatia
 
                 for (int i = 0; i < count; i++)
                 {
-                    // int arithmetic. The difference is at most about 65535, so its square fits in
-                    // an int.
-                    sumSq += (data[i] - mean) * (data[i] - mean);
+                    // The difference is at most about 65535, so its square is taken as Int64.
+                    sumSq += (Int64)(data[i] - mean) * (data[i] - mean);
                 }
 
                 return Math.Sqrt((double)sumSq / (double)count);

@@ -59,7 +59,7 @@ namespace Jallatia
 
 		public void fillBuffer(uint value)
 		{
-			for (int i = 0; i < getDataLength(); i++)
+			for (int i = 0; i < data.Length; i++)
 			{
 				add(value);
 			}

@@ -59,6 +59,10 @@ namespace Jallatia
         void update(System.Array data, DateTime time)
         {
             //take in data
+            // Cleared below when the width was never set: a source that still holds this
+            // delegate goes on calling it, and is ignored.
+            if (inEvent == null)
+                return;
 
             uint[,] uintData = (uint[,])data.Clone();
 
@@ -95,8 +99,6 @@ namespace Jallatia
                 else
                 {
                     MessageBox.Show("Window width must be set before using as delegate", "Warning");
-                    // Clearing inEvent only stops updates through references taken later; existing
-                    // subscribers keep the old delegate.
                     inEvent = null;
                 }
             }

@@ -131,8 +131,8 @@ namespace Jallatia
                 }
             }
 
-            // On a rising edge, emit and reset. MinArray and MaxArray are reset to 0, not to the
-            // next sample, so a period with only positive values keeps min at 0.
+            // On a rising edge, emit and reset. MinArray and MaxArray are reset to the newest
+            // sample, so a period of only positive or only negative values is measured as it is.
             if (EmitterState[0] == 0 && EmitterState[1] == 1)
             {
                 if (EmitterState[1] == 1)
@@ -143,8 +143,8 @@ namespace Jallatia
                     {
                         OutputArray[i, 0] = MaxArray[i, 0] - MinArray[i, 0];
                         outBuffer[i, 0] = OutputArray[i, 0];
-                        MinArray[i, 0] = 0;
-                        MaxArray[i, 0] = 0;
+                        MinArray[i, 0] = DataCheckArray[i, (SamplesPerPeriod - 1)];
+                        MaxArray[i, 0] = DataCheckArray[i, (SamplesPerPeriod - 1)];
                     }
                 }
 

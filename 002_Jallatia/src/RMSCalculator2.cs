@@ -89,7 +89,8 @@ namespace Jallatia
                             RMSWindowWidth = 5000;
                         }
                     }
-                    if (RMSWindowWidth >= (this.rmsWindowSize * this.SamplesPerEmitterPeriod))
+                    // A window held at the 5000 limit wraps there too.
+                    if (RMSWindowWidth >= (this.rmsWindowSize * this.SamplesPerEmitterPeriod) || DataIdx >= 5000)
                     {
                         DataIdx = 0;
                         // The window shrinks after the period got shorter. The sum is recomputed
@@ -130,9 +131,9 @@ namespace Jallatia
                 for (i = 0; i < data.GetLength(0); i++)
                 {
                     outBuffer[i, 0] = OutValues[i, 0];
-                    // Only channel rows below index 7 are nulled past NumChannels, so the last two
-                    // marker rows are kept.
-                    if ((i > NumChannels - 1) && (i < 7))
+                    // Only channel rows are nulled past NumChannels, so the last two marker rows
+                    // are kept.
+                    if ((i > NumChannels - 1) && (i < data.GetLength(0) - 2))
                     {
                         outBuffer[i, 0] = null;
                     }

@@ -112,10 +112,12 @@ namespace Jallatia
                     {
                         int emitterCycle = i / _EmitterPeriod_ms;
                         int cycleOffset = i % _EmitterPeriod_ms;
+                        // A trailing partial period has no following average: the last one is held.
+                        int nextCycle = Math.Min(emitterCycle + 1, EmitterCycles - 1);
                         // Interpolates linearly from this period's average toward the next one;
                         // for example averages 1000 and 1200 at offset 25 of a period of 100 give
                         // 1050.
-                        sinefit[sgCounter, i] = (uint)(ImageDataAveragesArray[sgCounter, emitterCycle] + (ImageDataAveragesArray[sgCounter, emitterCycle + 1] - ImageDataAveragesArray[sgCounter, emitterCycle]) / _EmitterPeriod_ms * cycleOffset);
+                        sinefit[sgCounter, i] = (uint)(ImageDataAveragesArray[sgCounter, emitterCycle] + (ImageDataAveragesArray[sgCounter, nextCycle] - ImageDataAveragesArray[sgCounter, emitterCycle]) / _EmitterPeriod_ms * cycleOffset);
 
                         // The offset 16384 keeps the unsigned result above zero when the sample
                         // falls below the fitted line.

@@ -393,6 +393,8 @@ namespace Jallatia
         /// </summary>
         public void closeAllFiles()
         {
+            // The timer's auto-finish runs on a pool thread: one rename at a time.
+            lock (timeoutTimer)
             if ((aCSVwriter != null) && (aCSVwriter.isCapturing))
             {
                 aCSVwriter.close();
@@ -495,7 +497,9 @@ namespace Jallatia
         /// </summary>
         private void timeoutTimer_Tick(object source, ElapsedEventArgs e)
         {
-            if ((aCSVwriter != null) && (aCSVwriter.isCapturing == false))
+            // The writers share one limit: without a raw file the first derived one tells.
+            CSVFileWriter first = aCSVwriter ?? aCSVwriterRMS ?? aCSVwriterPP ?? aCSVwriterRMSStab ?? aCSVWriterConcentration;
+            if ((first != null) && (first.isCapturing == false))
             {
                 _finishedCSVWriting = true;
                 FileWritingAutoFinished();
@@ -504,6 +508,7 @@ namespace Jallatia
 
         private void FileWritingAutoFinished()
         {
+            lock (timeoutTimer)
             if ((aCSVwriter != null) && (aCSVwriter.isCapturing == false))
             {
                 aCSVwriter.close();

@@ -89,6 +89,13 @@ namespace Jallatia.Tests
             foreach (double v in new[] { 9.0, 1.5, -1.5, 1.5, -1.5 }) d.add(v);
             Assert.Equal(-1.5, d.getValue(0));
             Assert.Equal(1.5, d.getRMS(), 6);
+            d.add(-9.0);
+            Assert.Equal(9.0, d.getMaxMagnitude());
+            var filled = new CyclicBufferDouble(3);
+            filled.fillBuffer(2.5);
+            Assert.Equal(3, filled.getDataLength());
+            var copied = new CyclicBufferDouble(new[] { 1.25, 40000.0 });
+            Assert.Equal(new[] { 40000.0, 1.25 }, new[] { copied.getValue(0), copied.getValue(1) });
         }
 
         [Fact]
@@ -139,6 +146,26 @@ namespace Jallatia.Tests
             Assert.Equal((short)50, last[0, 0]);
             Assert.Null(last[1, 0]);
             Assert.Equal((ushort)1044, last[7, 0]);
+
+            // Four channels and the two marker rows: the emitter row is kept.
+            var four = new RMSCalculator2();
+            four.SetNumChannels(1);
+            object[,] got = null;
+            four.outEvent += (d, t) => got = (object[,])d;
+            for (int k = 0; k < 10; k++)
+                four.inEvent(ShortFrame(new short[] { 5, 0, 0, 0 }, frame++, (byte)(k % 4 < 2 ? 1 : 0)), DateTime.Now);
+            Assert.Equal((short)1, got[5, 0]);
+
+            // A window of two periods of 2600 samples is held at 5000 and wraps there.
+            var wide = new RMSPerPeriodCalculator();
+            wide.SetNumChannels(1);
+            wide.SetRMSWindowSize(2);
+            outs.Clear();
+            wide.outEvent += (d, t) => outs.Add((object[,])d);
+            for (int n = 0; n < 4 * 2600; n++)
+                wide.inEvent(ShortFrame(new short[] { (short)(n % 2 == 0 ? 10 : -10), 0, 0, 0, 0, 0, 0 }, frame++, (byte)(n % 2600 < 1300 ? 1 : 0)), DateTime.Now);
+            Assert.Equal(3, outs.Count);
+            Assert.Equal((short)10, outs.Last()[0, 0]);
         }
 
         [Fact]
@@ -155,6 +182,11 @@ namespace Jallatia.Tests
             Assert.Equal(90, outs[2][0, 0]);
             Assert.Equal(508, outs[2][7, 0]);
             Assert.Equal(1, outs[2][8, 0]);
+            // A period of only positive values: max - min, not max - 0.
+            for (int period = 0; period < 3; period++)
+                for (int k = 0; k < 4; k++)
+                    p2p.inEvent(ShortFrame(new short[] { (short)(k * 30 + 100), 0, 0, 0, 0, 0, 0 }, frame++, (byte)(k < 2 ? 1 : 0)), DateTime.Now);
+            Assert.Equal(90, outs.Last()[0, 0]);
         }
 
         [Fact]
@@ -312,6 +344,16 @@ namespace Jallatia.Tests
             for (int i = 0; i < 200; i++) Assert.Equal(16434u, corrected[0, i]);
             // An unassigned channel passes through, shifted by half an emitter period.
             Assert.Equal(100u * (500 + 50 + 10 + 50), corrected[5, 10]);
+
+            // A window with a trailing partial period: its last samples hold the last average.
+            var partial = new WindowedDataAverageDriftRemoval();
+            partial.ConfigArray = new byte[] { 1, 0, 0, 0, 0, 0, 0 };
+            partial.outEvent += (d, t) => corrected = (uint[,])d;
+            uint[,] ramp = new uint[9, 350];
+            for (int i = 0; i < 350; i++) ramp[0, i] = (uint)(100 * (500 + i));
+            partial.inEvent(ramp, DateTime.Now);
+            Assert.Equal(250, corrected.GetLength(1));
+            Assert.Equal(16434u, corrected[0, 150]);
         }
 
         [Fact]
