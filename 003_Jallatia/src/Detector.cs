@@ -176,10 +176,11 @@ namespace Jallatia
 					if ( !isAlive() ) return;
 
 					// The caller spins until runThread finishes the current processFrame call and
-					// sets hasPaused, so on return no frame is in progress. Holding the lock keeps
-					// concurrent pause, resume and stopCapture calls from interleaving.
+					// sets hasPaused, or the acquisition ends, so on return no frame is in progress.
+					// Holding the lock keeps concurrent pause, resume and stopCapture calls from
+					// interleaving.
 					this.isPausing = true;
-					while ( !this.hasPaused ) Thread.Sleep ( 1 );
+					while ( !this.hasPaused && isAlive() ) Thread.Sleep ( 1 );
 				}
 		}
 

@@ -374,14 +374,14 @@ namespace Jallatia
                         serialPort.Read(bulkData, 0, bulkData.Length);
 
                         // Scans forward one byte at a time until the 32-byte window starts with
-                        // four 255s, has three 255s at 28-30 and a 254 or 253 marker at 31. The
-                        // overweight counter is never incremented, so the loop has no exit other
-                        // than a match or a read timeout.
+                        // four 255s, has three 255s at 28-30 and a 254 or 253 marker at 31, or
+                        // gives up after a window's length of bytes, so that queued commands get
+                        // their turn.
                         while (!frameCheck(bulkData))
                         {
                             Array.Copy(bulkData, 1, bulkData, 0, bulkData.Length - 1);
                             serialPort.Read(bulkData, bulkData.Length - 1, 1);
-                            if (overweight > bulkData.Length)
+                            if (++overweight > bulkData.Length)
                             {
                                 break;
                             }
@@ -437,8 +437,9 @@ namespace Jallatia
                 if (StopStreamingRqst) {
                     Retries = 20;
                     GenericPassFail = false;
-                    // This tries up to 20 times to get an acknowledgement for stopping. An I/O
-                    // error is treated as a disconnect and the loop gives up at once.
+                    // This tries up to 20 times to get an acknowledgement for stopping, a missing
+                    // one counted as a timeout, then gives up so that a waiting caller goes on. An
+                    // I/O error is treated as a disconnect and the loop gives up at once.
                     while (Retries != 0) {
                         try {
                             serialPort.DiscardInBuffer();
@@ -449,6 +450,7 @@ namespace Jallatia
                                 StopStreamingRqst = false;
                                 break;
                             }
+                            throw new TimeoutException();
                         } catch(System.IO.IOException) {
                             //Disconnect
                             StopStreamingRqst = false;
@@ -457,6 +459,7 @@ namespace Jallatia
                         } catch(TimeoutException) {
                             if (0 == --Retries) {
                                 MessageBox.Show("Timeout trying to stop streaming");
+                                StopStreamingRqst = false;
                             }
                         }
                     }

@@ -410,14 +410,14 @@ namespace Jallatia
                     if (serialPort.BytesToRead >= rxBuffer.Length)
                     {
                         serialPort.Read(rxBuffer, 0, rxBuffer.Length);
-                        // Resync loop as for the infrared board; tries never changes, so only a
-                        // good frame or a read error ends it.
+                        // Resync loop as for the infrared board: a good frame, a read error or a
+                        // frame's length of bytes ends it.
                         while ((rxBuffer[0] != 0xFF) || (rxBuffer[1] != 0xFF) || (rxBuffer[rxBuffer.Length - 2] != 0xFF) || (rxBuffer[rxBuffer.Length - 1] != 0xFE))
                         {
                             // Push to the left
                             Array.Copy(rxBuffer, 1, rxBuffer, 0, rxBuffer.Length - 1);
                             serialPort.Read(rxBuffer, rxBuffer.Length - 1, 1);
-                            if (tries > rxBuffer.Length)
+                            if (++tries > rxBuffer.Length)
                             {
                                 // Failed to get sync
                                 break;

@@ -180,8 +180,8 @@ namespace Jallatia
 
         /// <summary>
         /// The setter stops streaming, waits for processFrame to confirm it has stopped, publishes
-        /// the command, then spins until the frame loop resets it to 0; nothing here ever clears
-        /// it, so it blocks on the calling thread.
+        /// the command, then spins on the calling thread until the frame loop has sent it and
+        /// reset it to 0.
         /// </summary>
         private byte commandToSend
         {
@@ -234,7 +234,7 @@ namespace Jallatia
                             {
                                 Array.Copy(commandBuffer, 1, commandBuffer, 0, _size - 1);
                                 serialPort.Read(commandBuffer, _size - 1, 1);
-                                if (pixelNum > _size)
+                                if (++pixelNum > _size)
                                 {
                                     break;
                                 }
@@ -315,9 +315,8 @@ namespace Jallatia
                             commandBuffer = new byte[4];
                             commandBuffer[0] = commandToSend;
                             serialPort.Write(commandBuffer, 0, 1);
-                            // Sending a command always ends up in the catch below, which marks the
-                            // detector as disconnected and stopped.
-                            throw new Exception("Error unexpected command : " + commandToSend);
+                            // The board answers no command; sending it releases the caller.
+                            _commandToSend = 0x00;
                         }
                     }
                     #endregion

@@ -61,8 +61,9 @@ namespace Jallatia
         {
             try
             {
-                // Opens a new port object on each call; a port opened by an earlier call is not
-                // closed here.
+                // Opens a new port object on each call, after closing one that an earlier call
+                // left open; a failed connect closes its port.
+                if (serialPort != null && serialPort.IsOpen) serialPort.Close();
                 serialPort = new SerialPort(thisPort, 115200, Parity.None, 8, StopBits.One);
                 serialPort.ReadTimeout = 250;
                 serialPort.WriteTimeout = 100;
@@ -90,6 +91,7 @@ namespace Jallatia
                     }
                     else
                     {
+                        serialPort.Close();
                         isConnected = 0;
                         return 0;
                     }
@@ -102,6 +104,7 @@ namespace Jallatia
             }
             catch (System.Exception)
             {
+                if (serialPort != null && serialPort.IsOpen) serialPort.Close();
             }
             // Reached only through the catch, so a failure from the port constructor, Open, Write
             // or ReadLine gives 0 without raising an error.

@@ -134,8 +134,8 @@ namespace Jallatia
 
 
         /// <summary>
-        /// Set by the Configure* methods: channel + 1 for most boards, fixed at 1 for the
-        /// short-range gesture board.
+        /// Set by the Configure* methods to the wake channel register: channel + 1 for most
+        /// boards, fixed at 2 for the short-range gesture board.
         /// </summary>
         byte wakeupChannel;
         public byte WakeupChannel
@@ -515,11 +515,10 @@ namespace Jallatia
             WakeUpRegisters[2] = 0x7B;
             WakeUpRegisters[3] = 0x00;
             WakeUpRegisters[4] = (byte)wakeSamples;
-            // The short-range board writes a fixed value of 2 here and ignores wakeChannel, yet
-            // the property below is set to 1.
+            // The short-range board writes a fixed value of 2 here and ignores wakeChannel.
             WakeUpRegisters[5] = 0x02;
 
-            WakeupChannel = 1;
+            WakeupChannel = 2;
             detector.reg_WUP = WakeUpRegisters;
             detector.DownloadSettings(true, true);
             detector.SetUseDarkPixels(false);

@@ -376,5 +376,64 @@ namespace Jallatia.Tests
                 detector.stopCapture();
             }
         }
+
+        [Fact]
+        public void TheDriverLetsACommandGoWhenTheBoardSendsOnlyJunkAndNeverAcknowledgesTheStop()
+        {
+            using (var line = new StandIn(null))
+            using (var input = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1))
+            using (var output = new FileStream(line.FarEnd, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            {
+                // A board that answers the start-up exchange, then streams bytes that never make a
+                // frame and answers nothing more.
+                bool junk = false;
+                var fake = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            int cmd = input.ReadByte();
+                            if (cmd < 0) return;
+                            input.ReadByte();
+                            if (junk) continue;
+                            byte[] reply = cmd == 0x01 ? new byte[] { (byte)'B', (byte)'\n', 0x6F, 0x6B, 0x0A, (byte)(0xFB ^ 'B') } : new byte[] { 0x6F, 0x6B, 0x0A, 0xF1 };
+                            output.Write(reply, 0, reply.Length);
+                            output.Flush();
+                            junk = cmd == 0x09;
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                fake.Start();
+                var streamer = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            if (junk) { output.Write(new byte[64], 0, 64); output.Flush(); }
+                            Thread.Sleep(5);
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                streamer.Start();
+
+                var owner = new Form();
+                Func<int> boxes = Ui.DismissMessageBoxes(owner);
+                var detector = new PYDK_Asic_Arran_v01 { comPort = line.Port, ShowCommsFailures = false };
+                detector.startCapture();
+                Assert.True(detector.waitUntilDetectorStarted());
+                Thread.Sleep(300);
+                bool? answered = null;
+                var asking = new Thread(() => answered = detector.GetNumberOfArrans());
+                asking.Start();
+                Assert.True(asking.Join(60000));
+                Assert.False(answered);
+                detector.stopCapture();
+                owner.Dispose();
+            }
+        }
     }
 }

@@ -36,12 +36,21 @@ namespace Jallatia.Tests
                 Thread.Sleep(300);
                 lock (frames) Assert.Empty(frames);
 
-                // Every command the driver sends ends its connection; the caller is let go.
+                // A command goes out, the caller is let go and the stream comes back.
                 var resumed = new Thread(scope.resumeStream);
                 resumed.Start();
                 Assert.True(resumed.Join(5000));
-                Thread.Sleep(200);
-                Assert.False(scope.isAlive());
+                Thread.Sleep(500);
+                Assert.True(scope.isAlive());
+                lock (frames) Assert.NotEmpty(frames);
+
+                // Debug-size frames never line up with the board's: a command still gets through.
+                scope.setStreamingDebug();
+                Thread.Sleep(300);
+                var tested = new Thread(scope.testReg);
+                tested.Start();
+                Assert.True(tested.Join(5000));
+                scope.stopCapture();
             }
         }
 

@@ -42,6 +42,11 @@ namespace Jallatia.Tests
                 detector.SelectedDevice = 0;
                 byte[] wup = detector.reg_WUP;
                 Assert.Equal(new byte[] { 0xFF, 0xA8, 0x58, 0x00, 0x00, 0x01 }, new[] { wup[0], wup[1], wup[2], wup[3], wup[4], wup[5] });
+
+                // The short-range gesture board's wake channel is the one its register holds.
+                config.BoardNumber = SensorConfiguration.BoardType.GestureShortRange;
+                config.ConfigureSensors();
+                Assert.Equal(detector.reg_WUP[5], config.WakeupChannel);
                 detector.stopCapture();
                 config.BoardNumber = SensorConfiguration.BoardType.SensorEvalTool;
             }
