@@ -178,8 +178,10 @@ namespace Jallatia
                     fillWUP(Detector.reg_WUP);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -306,8 +308,10 @@ namespace Jallatia
                     fillWUP(Detector.reg_WUP);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -435,8 +439,10 @@ namespace Jallatia
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
 
         }
@@ -474,10 +480,9 @@ namespace Jallatia
                     // SelectedDevice is set before the image is read, so the dialog and the write
                     // below refer to sensor 2.
                     Detector.SelectedDevice = DeviceSelected;
-                    // oldWUP now refers to the same array as Detector.reg_WUP, not a copy. The six
-                    // assignments below change the stored image directly, whether or not the
-                    // dialog is accepted.
-                    oldWUP = Detector.reg_WUP;
+                    // A copy, so the six assignments below leave the stored image as it is until
+                    // the dialog is accepted.
+                    oldWUP = (byte[])Detector.reg_WUP.Clone();
 
                     if (MultiProgrammingMode == false)
                     {
@@ -559,8 +564,10 @@ namespace Jallatia
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -594,9 +601,8 @@ namespace Jallatia
                 {
 
                     Detector.SelectedDevice = DeviceSelected;
-                    // This is the same shared reference as in the sensor 2 handler. The edits
-                    // below write into Detector.reg_WUP itself.
-                    oldWUP = Detector.reg_WUP;
+                    // A copy, as in the sensor 2 handler.
+                    oldWUP = (byte[])Detector.reg_WUP.Clone();
 
                     if (MultiProgrammingMode == false)
                     {
@@ -674,8 +680,10 @@ namespace Jallatia
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -709,9 +717,8 @@ namespace Jallatia
                 {
 
                     Detector.SelectedDevice = DeviceSelected;
-                    // This is the same shared reference. Edits for sensor 4 go straight into bytes
-                    // 18 to 23 of Detector.reg_WUP.
-                    oldWUP = Detector.reg_WUP;
+                    // A copy, as in the sensor 2 handler.
+                    oldWUP = (byte[])Detector.reg_WUP.Clone();
 
                     if (MultiProgrammingMode == false)
                     {
@@ -789,8 +796,10 @@ namespace Jallatia
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failure is shown rather than dropped.
+                MessageBox.Show(ex.ToString());
             }
         }
     }

@@ -34,8 +34,10 @@ namespace Jallatia
 
             //check if the value in upper WUP value in the active window is smaller than the other 3 active windows before applying settings
             Byte[] upperLowerArray = new Byte[2];
-            // The text boxes hold binary strings (base 2). Convert.ToByte throws on text that is
-            // empty or not binary, or that is longer than 8 bits.
+            // The text boxes hold binary strings (base 2). A threshold box that is not a binary
+            // byte is refilled from the device before it is parsed, as a rejected entry is below.
+            if (!(checkRegsString(MultiViewSensor1WUP_UHT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_ULT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_LHT_TextBox.Text) && checkRegsString(MultiViewSensor1WUP_LLT_TextBox.Text)))
+                fillWUP(Detector.reg_WUP);
             upperLowerArray = checkUpperWUP(Convert.ToByte(MultiViewSensor1WUP_UHT_TextBox.Text, 2), Convert.ToByte(MultiViewSensor1WUP_ULT_TextBox.Text, 2));
 
             // The check passes only when checkUpperWUP gives back the same two values it was
@@ -219,9 +221,10 @@ namespace Jallatia
                         // Changes the content in all WUP text Boxes (without change)
                         fillWUP(Detector.reg_WUP);
 
-                        // When any box fails validation, nothing is written, and the boxes show
-                        // the stored values again. The method returns early, which skips updateGUI
-                        // and leaves DeviceSelected without its saved value restored.
+                        // When any box fails validation nothing is written, and the boxes show the stored
+                        // values again; the saved selection is restored and the display refreshed.
+                        updateGUI();
+                        DeviceSelected = tempSelectedDevice; Detector.SelectedDevice = DeviceSelected;
                         return;
                     }
                 }

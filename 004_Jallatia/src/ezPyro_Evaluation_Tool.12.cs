@@ -201,8 +201,8 @@ namespace Jallatia
                     if ((aCSVwriter != null) && (aCSVwriter.isCapturing == true))
                         aCSVwriter.close();
 
-                    // This line runs even when aCSVwriter is null and would throw; stopping is
-                    // only offered after a capture has started, which sets the writer.
+                    // Stopping is only offered while a capture has a writer: the menu goes back
+                    // to "Save to CSV" as soon as it is dropped below.
                     toMixed.outEvent -= aCSVwriter.update;
 
                     // The file is renamed only if the saturation flag was set during this capture;
@@ -210,6 +210,7 @@ namespace Jallatia
                     SaturationFlagForCSVFileHeader = cSVSaturationUpdate(CSVFileNameCopy, SaturationFlagForCSVFileHeader);
 
                     aCSVwriter = null;
+                    saveToCSVToolStripMenuItem.Text = "Save to CSV";
                 }
             }
             else
@@ -663,8 +664,13 @@ namespace Jallatia
             char[] CharArray = TextField.ToCharArray();
 
             //counts number of iterations required by checking through length of this array
-            //message box appears if not a string made up of only 0's and 1's
+            //message box appears if not a string made up of only 0's and 1's (an empty one included)
             //error check here so its only done once
+            if (CharArray.Length == 0)
+            {
+                MessageBox.Show("Only binary values may be entered into registers", "Error");
+                return false;
+            }
             for (int k = 0; k < CharArray.GetLength(0); k++)
             {
                 if (CharArray[k] != '0' && CharArray[k] != '1')

@@ -28,8 +28,10 @@ namespace Jallatia
             //check if the value in upper WUP value in the active window is smaller than the other 3 active windows before applying settings
             Byte[] upperLowerArray = new Byte[2];
             String messageBox = "WUP registers reset to values in device ";
-            // The text boxes hold binary strings (base 2). Text that is not a valid 8-bit binary
-            // value throws.
+            // The text boxes hold binary strings (base 2). A threshold box that is not a binary
+            // byte is refilled from the device before it is parsed, as a rejected entry is below.
+            if (!(checkRegsString(MultiViewSensor2WUP_UHT_TextBox.Text) && checkRegsString(MultiViewSensor2WUP_ULT_TextBox.Text) && checkRegsString(MultiViewSensor2WUP_LHT_TextBox.Text) && checkRegsString(MultiViewSensor2WUP_LLT_TextBox.Text)))
+                fillWUP(Detector.reg_WUP);
             upperLowerArray = checkUpperWUP(Convert.ToByte(MultiViewSensor2WUP_UHT_TextBox.Text, 2), Convert.ToByte(MultiViewSensor2WUP_ULT_TextBox.Text, 2));
             // The check passes only when checkUpperWUP gives back the two values unchanged. The
             // lower check runs only after this one passes.
@@ -203,9 +205,10 @@ namespace Jallatia
                         // Changes the content in all WUP text Boxes (without change)
                         fillWUP(Detector.reg_WUP);
 
-                        // After a validation failure the method returns without writing anything.
-                        // This skips updateGUI and leaves DeviceSelected without its saved value
-                        // restored.
+                        // When any box fails validation nothing is written, and the boxes show the stored
+                        // values again; the saved selection is restored and the display refreshed.
+                        updateGUI();
+                        DeviceSelected = tempSelectedDevice; Detector.SelectedDevice = DeviceSelected;
                         return;
                     }
                 }

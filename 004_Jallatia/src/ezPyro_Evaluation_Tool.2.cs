@@ -818,11 +818,10 @@ namespace Jallatia
 
 
 
-                    // The detector's front-end array is replaced by five zero bytes before the
-                    // input is checked. As a result, tempAFE0Old is always 0 here, and the panels
-                    // are refreshed whenever the new byte 0 is non-zero.
+                    // A clone of the detector's front-end array is edited, as in the other views,
+                    // so invalid input leaves the device as it was.
                     byte[] tempAFE = new byte[5];
-                    Detector.reg_AFE = (byte[])tempAFE.Clone();
+                    tempAFE = (byte[])Detector.reg_AFE.Clone();
                     byte tempAFE0Old = tempAFE[0];
 
 

@@ -315,11 +315,16 @@ namespace Jallatia
         /// <summary>
         /// Checks the upper window pair (WUP0/WUP1) first and the lower pair (WUP2/WUP3) second. If
         /// a check returns values that differ from the entered ones, the boxes are reset from the
-        /// device and the user is told which device (1-based). The text boxes are parsed as binary,
-        /// so non-binary text throws here, because this handler has no try.
+        /// device and the user is told which device (1-based), and nothing is written. A box that
+        /// is not a binary byte is refilled from the device instead of being parsed.
         /// </summary>
         private void buttonApplyWUP_Click(object sender, EventArgs e)
         {
+            if (!(checkRegsString(textBoxWUP0.Text) && checkRegsString(textBoxWUP1.Text) && checkRegsString(textBoxWUP2.Text) && checkRegsString(textBoxWUP3.Text)))
+            {
+                fillWUP(Detector.reg_WUP);
+                return;
+            }
 
             string WindowsMessageString = "WUP registers reset to values in device ";
             byte[] WindowBits = new byte[2]; // Used for storing the upper and lower lenght windows found
@@ -340,6 +345,7 @@ namespace Jallatia
                     // "device 1.".
                     WindowsMessageString += Convert.ToString(DeviceSelected + 1) + ".";
                     System.Windows.Forms.MessageBox.Show(WindowsMessageString); // Warn the user of reset
+                    return;
                 }
             }
             else
@@ -347,15 +353,10 @@ namespace Jallatia
                 fillWUP(Detector.reg_WUP);
                 WindowsMessageString += Convert.ToString(DeviceSelected + 1) + ".";
                 System.Windows.Forms.MessageBox.Show(WindowsMessageString); // Warn the user of reset
+                return;
             }
-            // This write runs whether or not the checks above passed. When the checks pass in
-            // single mode, writeRegWUP therefore runs twice.
-            if (!MultiProgrammingMode)
-            {
-                writeRegWUP();
-            }
-            else
-                if (MultiProgrammingMode)
+            // Single mode wrote the selected device above; multi mode writes every device.
+            if (MultiProgrammingMode)
                 {
                     // The loop changes DeviceSelected and Detector.SelectedDevice for every
                     // device, so the user's choice is saved here and put back after the loop.

@@ -488,9 +488,11 @@ namespace Jallatia
                         labelCountdownD.Visible = true;
                     }
                     else
+                    {
+                        // No capture starts, so the capture controls stay enabled.
                         MessageBox.Show("Invalid File path", "Error!");
-                    // Capture controls are disabled even when the path was invalid and no capture
-                    // started.
+                        return;
+                    }
                     testDataCaptureDisable();
                 }
             }

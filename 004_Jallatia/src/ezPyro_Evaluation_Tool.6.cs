@@ -442,7 +442,8 @@ namespace Jallatia
                             string num = RootFilename.Substring(RootFilename.Length - I - 1, I + 1);
 
                             int myInt;
-                            bool isNum = int.TryParse(num, out myInt);
+                            // Digits only: a hyphen before the number is part of the root name.
+                            bool isNum = int.TryParse(num, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out myInt);
                             if (!isNum) break;
 
                             FN = (ushort)myInt;
@@ -459,6 +460,9 @@ namespace Jallatia
                         // restricted-performance hardware, and 0..559 otherwise.
                         if (FN < (Detector.RestrictedPerformance ? 7 : 560))
                         {
+                            // The sample multiplier is read before streaming stops and a file
+                            // opens: text that is not a number ends here, in the message below.
+                            Convert.ToInt32(textBoxMultiFast.Text);
                             processTestSequence(FN);
                             buttonSequence.Text = "Stop Test Sequence";
                             buttonSequence.ForeColor = System.Drawing.Color.Red;

@@ -41,13 +41,14 @@ namespace Jallatia
             string WUP_Regs_2 = null;
             string WUP_Regs_3 = null;
 
-            // Rows are device numbers 0 to 3; the columns hold 5 CCP, 2 AFE and 6 WUP values per
-            // device as binary-digit strings.
-            string[,] CCP_Regs = new string[4, 5];
+            // Rows are device numbers 0 to 3 (CCP also has a row for a "4" heading); the columns
+            // hold 5 CCP, 2 AFE and 6 WUP values per device as binary-digit strings.
+            string[,] CCP_Regs = new string[5, 5];
             string[,] AFE_Regs = new string[4, 2];
             string[,] WUP_Regs = new string[4, 6];
             
-            string[] Scope_Chan = new string[7];
+            // Seven scope lines and the line that ends their run.
+            string[] Scope_Chan = new string[8];
             byte[] reg = new byte[5];
             byte[] AFE = new byte[5];
             // Room for six WUP bytes for each of four devices.
@@ -200,8 +201,6 @@ namespace Jallatia
                                         CCP_Regs[3, n1] = (CCP_Regs_3);
                                     }
                                 }
-                                // CCP_Regs has four rows, so only headings 0 to 3 have a row to
-                                // hold their values.
                                 if (testLine.Contains("4") == true)
                                 {
                                     for (int n1 = 0; n1 < 5; n1++)
@@ -359,7 +358,8 @@ namespace Jallatia
                             }
 
                             // The scope section is a run of "Scope N Channel" lines, read until a
-                            // line without "Scope"; Scope_Chan has room for seven entries.
+                            // line without "Scope"; Scope_Chan has room for seven entries and the
+                            // line after them.
                             if (testLine.Contains(Brand.SensorName() + " evaluation tool scope settings"))
                             {
                                 int i = 0;

@@ -221,9 +221,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -341,9 +342,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -457,9 +459,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -573,9 +576,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -762,9 +766,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -897,9 +902,10 @@ namespace Jallatia
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //no valid data
+                //no valid data, or a failed write: shown rather than dropped
+                MessageBox.Show(ex.ToString());
             }
         }
 

@@ -101,6 +101,8 @@ namespace Jallatia.Tests
                     string[] u1 = { "00001101", "00000001", "00000111", "00001101" };
                     for (int c = 1; c <= 4; c++) form.Get<TextBox>("textBoxCCP" + c).Text = u1[c - 1];
                     MainForm.Click(form, "buttonApplyCCP");
+                    form.Get<TabControl>("tabControl1").SelectedTab = form.Get<TabPage>("tabPage1");
+                    MainForm.Click(form, "button2");
 
                     // Sensor 3's panel writes device U3 (Config slots 11-15) last.
                     form.Get<ToolStripMenuItem>("multipleSinglePixelSensorsToolStripMenuItem").PerformClick();
@@ -113,8 +115,22 @@ namespace Jallatia.Tests
                     Assert.Equal(0x55, detector.reg_CCP[2]);
                     detector.Config = routing;
 
+                    // For All Devices with an entry that is not binary, sensor 1's Apply writes
+                    // nothing and U2, chosen in the Expert View, stays the selected device.
+                    Ui.Click(form.Get<CheckBox>("checkBox2"));
+                    form.Get<TextBox>("MultiViewSensor1CCPTextBox").Text = "0000x101";
+                    MainForm.Click(form, "MultiSensorViewSensor1Apply");
+                    Ui.Click(form.Get<CheckBox>("checkBox2"));
+                    Assert.Equal(Color.Green, form.Get<Button>("button2").BackColor);
+
                     form.Get<ToolStripMenuItem>("single2x2SensorToolStripMenuItem").PerformClick();
                     Assert.Equal(u1, Enumerable.Range(1, 4).Select(n => form.Get<TextBox>("MultiViewSensor" + n + "CCPTextBox").Text));
+                    // A front-end entry that is not binary leaves the 2x2 device's AFE as it was.
+                    var afe0 = form.Get<TextBox>("MultiViewSensor1AFE0TextBox");
+                    string deviceAfe0 = afe0.Text;
+                    afe0.Text = "0000x001";
+                    MainForm.Click(form, "MultiSensorViewSensor1Apply");
+                    Assert.Equal(deviceAfe0, afe0.Text);
                 }
                 finally
                 {
@@ -153,6 +169,28 @@ namespace Jallatia.Tests
                     MainForm.Pump(1200);
                     lock (frames) Assert.Contains(frames, f => Math.Abs((int)f[1] - 10 * 16384) > 10 * 3000);
                     Assert.Single(texts);
+
+                    // A WUP threshold that is not binary is refilled from the device, not parsed.
+                    var uht = form.Get<TextBox>("textBoxWUP0");
+                    string deviceUht = uht.Text;
+                    uht.Text = "1100x000";
+                    MainForm.Click(form, "buttonApplyWUP");
+                    Assert.Equal(deviceUht, uht.Text);
+                    // For All Devices, thresholds the check refuses (UHT below ULT) reach no device.
+                    var detector = MainForm.Detector;
+                    detector.SelectedDevice = 1;
+                    byte[] wup = detector.reg_WUP;
+                    wup[6] = 250;
+                    detector.reg_WUP = wup;
+                    detector.SelectedDevice = 0;
+                    Ui.Click(form.Get<CheckBox>("checkBox2"));
+                    uht.Text = "00000001";
+                    MainForm.Click(form, "buttonApplyWUP");
+                    Ui.Click(form.Get<CheckBox>("checkBox2"));
+                    Assert.Equal(deviceUht, uht.Text);
+                    detector.SelectedDevice = 1;
+                    Assert.Equal(250, detector.reg_WUP[6]);
+                    detector.SelectedDevice = 0;
                 }
                 finally
                 {

@@ -128,13 +128,18 @@ namespace Jallatia.Tests
                 {
                     form.Connect(board.Port);
                     string dir = NewFolder();
-                    // File 559 is the last step of the register sweep.
-                    form.Get<TextBox>("textFileName").Text = Path.Combine(dir, "last559.csv");
+                    // File 559 is the last step of the register sweep; the hyphen belongs to the name.
+                    form.Get<TextBox>("textFileName").Text = Path.Combine(dir, "last-559.csv");
+                    // Without a sample multiplier the start is refused before any file opens.
+                    form.Get<TextBox>("textBoxMultiFast").Text = "";
+                    Ui.Click(form.Get<Button>("buttonSequence"));
+                    Assert.True(Ui.Until(() => boxes() == 1, 3000));
+                    Assert.Empty(Directory.GetFiles(dir));
                     form.Get<TextBox>("textBoxMultiFast").Text = "1";
                     Ui.Click(form.Get<Button>("buttonSequence"));
                     Assert.True(Ui.Until(() => form.Get<Button>("buttonSequence").Text == "Start Test Sequence", 30000));
-                    Assert.Equal(1, boxes());
-                    Assert.Equal(new[] { "last559 3200fF 8Hz 0.15TOhm 22.5Hz.csv" }, Directory.GetFiles(dir).Select(Path.GetFileName));
+                    Assert.Equal(2, boxes());
+                    Assert.Equal(new[] { "last-559 3200fF 8Hz 0.15TOhm 22.5Hz.csv" }, Directory.GetFiles(dir).Select(Path.GetFileName));
                 }
                 finally
                 {

@@ -43,6 +43,7 @@ namespace Jallatia.Tests
                     Ui.Click(form.Get<Button>("EmitterOnOffButton"));
                     MainForm.Pump(1500);
                     form.Get<ToolStripMenuItem>("saveToCSVToolStripMenuItem").PerformClick();
+                    Assert.Equal("Save to CSV", form.Get<ToolStripMenuItem>("saveToCSVToolStripMenuItem").Text);
                     MainForm.Pump(300);
 
                     string dir = SensorConfiguration.Instance.WorkingDirectory;
