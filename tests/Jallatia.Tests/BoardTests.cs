@@ -115,6 +115,13 @@ namespace Jallatia.Tests
                     Assert.Equal(0x55, detector.reg_CCP[2]);
                     detector.Config = routing;
 
+                    // A WUP threshold that is not binary is refilled before sensor 2's Apply parses it.
+                    var uht2 = form.Get<TextBox>("MultiViewSensor2WUP_UHT_TextBox");
+                    string deviceUht2 = uht2.Text;
+                    uht2.Text = "1100x000";
+                    MainForm.Click(form, "MultiSensorViewSensor2Apply");
+                    Assert.Equal(deviceUht2, uht2.Text);
+
                     // For All Devices with an entry that is not binary, sensor 1's Apply writes
                     // nothing and U2, chosen in the Expert View, stays the selected device.
                     Ui.Click(form.Get<CheckBox>("checkBox2"));

@@ -26,6 +26,12 @@ namespace Jallatia.Tests
                 try
                 {
                     form.Connect(board.Port);
+                    // Without a file name nothing starts, and the Data Capture tab stays usable.
+                    var boxes = Ui.DismissMessageBoxes(form);
+                    form.Get<TextBox>("textFileName").Text = "";
+                    Ui.Click(form.Get<Button>("buttonCapture"));
+                    Assert.True(Ui.Until(() => boxes() == 1, 3000));
+                    Assert.True(form.Get<Button>("button_CaptureTest").Enabled);
                     Ui.Click(form.Get<Button>("EmitterOnOffButton"));
                     string file = Path.Combine(NewFolder(), "fast.csv");
                     form.Get<TextBox>("textFileName").Text = file;
