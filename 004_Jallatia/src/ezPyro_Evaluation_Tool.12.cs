@@ -664,7 +664,7 @@ namespace Jallatia
             char[] CharArray = TextField.ToCharArray();
 
             //counts number of iterations required by checking through length of this array
-            //message box appears if not a string made up of only 0's and 1's (an empty one included)
+            //message box appears if not a string made up of only 0's and 1's, or if it is empty
             //error check here so its only done once
             if (CharArray.Length == 0)
             {

@@ -205,8 +205,9 @@ namespace Jallatia
                         // Changes the content in all WUP text Boxes (without change)
                         fillWUP(Detector.reg_WUP);
 
-                        // When any box fails validation nothing is written, and the boxes show the stored
-                        // values again; the saved selection is restored and the display refreshed.
+                        // When any box fails validation nothing is written, and the boxes show
+                        // the stored values again; the saved selection is restored and the
+                        // display refreshed.
                         updateGUI();
                         DeviceSelected = tempSelectedDevice; Detector.SelectedDevice = DeviceSelected;
                         return;
