@@ -298,7 +298,7 @@ namespace Jallatia
             // The bar's value grows downward while data values grow upward, so Old - New shifts
             // the window up when the thumb moves up. Both limits move by the same amount, so the
             // span is kept unless a clamp below trims one end.
-            int delta = (Int32)e.OldValue - (Int32)e.NewValue;
+            int delta = e.OldValue - e.NewValue;
             propertiesForm.yMin += delta;//enlarge from bottom
             propertiesForm.yMax += delta;//enlarge from bottom
 
@@ -564,8 +564,8 @@ namespace Jallatia
             // yMinDefault is 0, negative samples sit below the default view.
             int newMax = (int)(dataRef0.getMaxMagnitude() * 1.1);//10% overhead
 
-            if (newMax > 32767)
-                propertiesForm.yMaxDefault = (Int16)32767;
+            if (newMax > Int16.MaxValue)
+                propertiesForm.yMaxDefault = Int16.MaxValue;
             else
                 propertiesForm.yMaxDefault = (Int16)newMax;
             propertiesForm.yMinDefault = 0;
@@ -655,24 +655,18 @@ namespace Jallatia
                 //not sure how type referancing works in C#, but it was case senstive, i had to get a propper link as library and compare
                 //returns object value 
                 object retVal = dta.GetValue(this.ix, this.iy);
-                double ttt = 0;
-                // ttt to ttt3 exist only to supply their types for the comparisons. Only short,
-                // double, long and int elements are accepted; anything else throws and is dropped
-                // by the catch.
+                // Only short, double, long and int elements are accepted; anything else throws and
+                // is dropped by the catch.
                 Type type = retVal.GetType();
 
-                short ttt1 = 0;
-                long ttt2 = 0;
-                int ttt3 = 0;
-
                 //C# as it seems dosnt want my signed unsigned stuff it like short
-                if (type == ttt1.GetType())
+                if (type == typeof(short))
                     temp = (Int16)retVal;
-                else if (type == ttt.GetType())
+                else if (type == typeof(double))
                     temp = (Int16)(double)retVal;
-                else if (type == ttt2.GetType())
+                else if (type == typeof(long))
                     temp = (Int16)(long)retVal;
-                else if (type == ttt3.GetType())
+                else if (type == typeof(int))
                     temp = (Int16)(int)retVal;
                 else
                     throw new Exception("Type not supported in osWindow");

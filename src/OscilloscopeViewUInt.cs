@@ -29,7 +29,7 @@ namespace Jallatia
         /// <summary>
         /// The default y range spans all of uint.
         /// </summary>
-        public uint yMaxDefault = 4294967295;
+        public uint yMaxDefault = uint.MaxValue;
         public int xMinMin = 0;
         public int xMaxMax;
         public int yMinMin = 0;
@@ -118,7 +118,7 @@ namespace Jallatia
                 {
                     // Summed as long, so the limits clamp at the ends of the uint range instead
                     // of wrapping.
-                    yMax = (uint)Math.Min((long)yMax + e.Delta, 4294967295);
+                    yMax = (uint)Math.Min((long)yMax + e.Delta, uint.MaxValue);
                     yMin = (uint)Math.Max((long)yMin - e.Delta, 0);
                     // Keeps the y span nonzero for convertToWindowCordinates.
                     if (yMax - 1 <= yMin)
@@ -496,29 +496,25 @@ namespace Jallatia
                 // dta must be two-dimensional. The boxed type must be exactly uint, short, double,
                 // long or int; any other type throws, and the catch drops the sample.
                 object x = dta.GetValue(ix, iy);
-                double d = 0;
                 Type t = x.GetType();
-                short s = 0;
-                long l = 0;
-                int n = 0;
-                if (t == data.GetType())
+                if (t == typeof(uint))
                 {
                     data = (uint)x;
                 }
-                else if (t == s.GetType())
+                else if (t == typeof(short))
                 {
                     // Unchecked cast: a negative short wraps, so -1 becomes 4294967295.
                     data = (uint)(short)x;
                 }
-                else if (t == d.GetType())
+                else if (t == typeof(double))
                 {
                     data = (uint)(double)x;
                 }
-                else if (t == l.GetType())
+                else if (t == typeof(long))
                 {
                     data = (uint)(long)x;
                 }
-                else if (t == n.GetType())
+                else if (t == typeof(int))
                 {
                     data = (uint)(int)x;
                 }
@@ -635,8 +631,8 @@ namespace Jallatia
         /// </summary>
         private Point convertToWindowCordinates(int x, uint y)
         {
-            float xDataSize = Convert.ToSingle((float)(xMax - xMin));
-            float yDataSize = Convert.ToSingle((float)(yMax - yMin));
+            float xDataSize = (float)(xMax - xMin);
+            float yDataSize = (float)(yMax - yMin);
             float yScale = panel1.Height / yDataSize;
             float xScale = panel1.Width / xDataSize;
             return new Point() { X = Convert.ToInt32(xScale * (float)(x - xMin)), Y = panel1.Height - Convert.ToInt32(yScale * (float)((long)y - yMin)) };
@@ -662,8 +658,8 @@ namespace Jallatia
         {
             if (mouseDownOnPannel)
             {
-                float xDataSize = Convert.ToSingle((float)(xMax - xMin));
-                float yDataSize = Convert.ToSingle((float)(yMax - yMin));
+                float xDataSize = (float)(xMax - xMin);
+                float yDataSize = (float)(yMax - yMin);
                 // Inverse of the plotting scale, in data units per pixel. A span of 400 over 200
                 // px is 2 samples per pixel, so dragging 10 px right gives xChange -20 and shows
                 // earlier samples.
@@ -673,7 +669,7 @@ namespace Jallatia
                 // Negated because screen y grows downward; dragging down raises the range so the
                 // trace follows the mouse.
                 int yChange = -Convert.ToInt32((mouseDownOnPanelPosition.Y - e.Y) * yScale);
-                if (xMin + xChange > 0 && xMax + xChange < 4294967295)
+                if (xMin + xChange > 0 && xMax + xChange < uint.MaxValue)
                 {
                     xMin += xChange;
                     xMax += xChange;
@@ -684,7 +680,7 @@ namespace Jallatia
                     xMax -= xMin;
                     xMin = 0;
                 }
-                if (yMin + yChange > 0 && yMax + yChange < 4294967295)
+                if (yMin + yChange > 0 && yMax + yChange < uint.MaxValue)
                 {
                     // A negative yChange wraps when cast to uint, so the addition subtracts modulo
                     // 2^32.

@@ -82,8 +82,7 @@ namespace Jallatia
             constructorInit();
         }
 
-        public
-        OscilloscopeWindow(double[] data, string title)
+        public OscilloscopeWindow(double[] data, string title)
         {
             InitializeComponent();
             Text = title;
@@ -885,8 +884,7 @@ namespace Jallatia
             floatingViewEvent += os2.updateEvent;
         }
 
-        public
-        void screenNorm()
+        public void screenNorm()
         {
             label_xMax.Visible = true;
             label_xMin.Visible = true;
@@ -902,8 +900,7 @@ namespace Jallatia
             setPanelSize();
         }
 
-        public
-       void screenFull()
+        public void screenFull()
         {
             label_xMax.Visible = false;
             label_xMin.Visible = false;
@@ -920,22 +917,19 @@ namespace Jallatia
             setPanelSize();
         }
 
-        public
-        void setGridSpacing(int grid)
+        public void setGridSpacing(int grid)
         {
             propertiesForm.gridSpacing = grid;
         }
 
-        public
-        void setColours(Brush myLine, Pen myPen, Color myBackground)
+        public void setColours(Brush myLine, Pen myPen, Color myBackground)
         {
             lineColour = myLine;
             penColour = myPen;
             backColour = myBackground;
         }
 
-        public
-        void Plot_WUP(int UHT_val, int ULT_val, int LHT_val, int LLT_val, int WT_val)
+        public void Plot_WUP(int UHT_val, int ULT_val, int LHT_val, int LLT_val, int WT_val)
         {
    
             // val*128 - 16384, so 128 gives 0 and 200 gives 9216. Only inputs 0..383 stay within
