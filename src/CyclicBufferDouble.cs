@@ -19,13 +19,11 @@ namespace Jallatia
 			// The buffer is sized to the input, so after the loop it is full and the write
 			// position has wrapped to zero.
 			this.data = new double[someData.Length];
-			double place;
 			foreach (double value in someData)
 			{
-				place = (double)value;
 				try
 				{
-					add(place);
+					add(value);
 				}
 				catch (Exception)
 				{

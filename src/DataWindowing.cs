@@ -74,7 +74,7 @@ namespace Jallatia
             }
 
             //Window Data
-            if ((StartRecordingData == true) && ((SamplesCollected < (uint)(WindowWidth))))
+            if ((StartRecordingData == true) && ((SamplesCollected < WindowWidth)))
             {
                 if (WindowSizeSet == true) // only true if user value has been accepted
                 {

@@ -498,7 +498,7 @@ public class FlameAlgorithm
 
     public void GetMaxFFTs(ref double[] a)
     {
-        for (int i = 0; i < (int)4; i++)
+        for (int i = 0; i < 4; i++)
         {
             if (dblMaxFFT[i] == 0)
                 dblMaxFFT[i] = 1;

@@ -496,7 +496,7 @@ namespace Jallatia
 
         public void GetMaxFFTs(ref double[] a)
         {
-            for (int i = 0; i < (int)4; i++)
+            for (int i = 0; i < 4; i++)
             {
                 if (dblMaxFFT[i] == 0)
                     dblMaxFFT[i] = 1;

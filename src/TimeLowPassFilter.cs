@@ -120,10 +120,7 @@ namespace Jallatia
                     // The element type is read once from cell [0,0] and applied to the whole
                     // frame; only int, short, double and long are accepted.
                     object a = dta.GetValue(0, 0);
-                    double d1 = 0;
                     Type CT = a.GetType();
-                    Int16 I16 = 0;
-                    long L = 0;
                     int tmp = 0;
 
                     //add data to binned circular buffer
@@ -134,20 +131,20 @@ namespace Jallatia
 
                             a = dta.GetValue(i, j);
 
-                            if (CT == tmp.GetType())
+                            if (CT == typeof(int))
                             {
                                 tmp = (int)a;
                             }
-                            else if (CT == I16.GetType())
+                            else if (CT == typeof(Int16))
                             {
                                 tmp = (Int16)a;
                             }
-                            else if (CT == d1.GetType())
+                            else if (CT == typeof(double))
                             {
                                 // Doubles are truncated toward zero, so 2.9 is stored as 2.
                                 tmp = (int)(double)a;
                             }
-                            else if (CT == L.GetType())
+                            else if (CT == typeof(long))
                             {
                                 tmp = (int)(long)a;
                             }
@@ -162,7 +159,7 @@ namespace Jallatia
                             //store the data-i-e subtract the old data from the sum of remaining older data
                             sumData[i, j] += tmp;
                             //add the newly acquired data to the sum
-                            _data[pos][i, j] = Convert.ToInt32(tmp);
+                            _data[pos][i, j] = tmp;
                             //save the new data to the circular buffer location
 
                             double data_Average = Convert.ToDouble(sumData[i, j]) / Convert.ToDouble(_data.Length);

@@ -90,7 +90,7 @@ namespace Jallatia
             // times must fit in a byte or Convert.ToByte throws.
             EmitterOFFTime = Convert.ToByte(PeaktoPeakVars[0]);
             EmitterONTime = Convert.ToByte(PeaktoPeakVars[1]);
-            SampleRate = (short)PeaktoPeakVars[2];
+            SampleRate = PeaktoPeakVars[2];
 
             NumChannels = passedNumberChannels;
             FileName = passedFilename;
