@@ -1142,9 +1142,9 @@ namespace Jallatia
                     {
                         // The newline must be in the third slot of the 4-byte window, meaning one
                         // byte follows "ok\n", before the match is accepted.
-                        if (10 == (UInt16)rBuffer[2]) //still a decent, really cheap check
+                        if (10 == rBuffer[2]) //still a decent, really cheap check
                         {
-                            if (111 == (UInt16)rBuffer[0] && 107 == (UInt16)rBuffer[1] && (ResponseBC == 0 || !CheckBlockCheck)) bACK = true;
+                            if (111 == rBuffer[0] && 107 == rBuffer[1] && (ResponseBC == 0 || !CheckBlockCheck)) bACK = true;
                             
                             // Any bytes after the acknowledgement are dropped so they do not leak
                             // into the next reply.
