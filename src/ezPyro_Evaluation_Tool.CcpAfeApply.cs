@@ -285,7 +285,7 @@ namespace Jallatia
 
                             // regCCPCopy holds one row of five bytes per device, indexed by
                             // DeviceSelected.
-                            for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                            for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
 
                             textBoxCCP0.BackColor = SystemColors.Window;
                             textBoxCCP1.BackColor = SystemColors.Window;
@@ -320,7 +320,7 @@ namespace Jallatia
                             tempCCP[4] = 0;
 
                             Detector.reg_CCP = tempCCP;
-                            for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                            for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
 
                             MultiViewSensor1CCPTextBox.BackColor = SystemColors.Window;
 
@@ -344,7 +344,7 @@ namespace Jallatia
                             tempCCP[4] = 0;
                             Detector.reg_CCP = tempCCP;
 
-                            for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                            for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
 
                             MultiViewSensor2CCPTextBox.BackColor = SystemColors.Window;
 
@@ -369,7 +369,7 @@ namespace Jallatia
                             tempCCP[4] = 0;
                             Detector.reg_CCP = tempCCP;
 
-                            for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                            for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
 
                             MultiViewSensor3CCPTextBox.BackColor = SystemColors.Window;
 
@@ -394,7 +394,7 @@ namespace Jallatia
                             tempCCP[4] = 0;
                             Detector.reg_CCP = tempCCP;
 
-                            for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                            for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
 
 
                             MultiViewSensor4CCPTextBox.BackColor = SystemColors.Window;
@@ -461,7 +461,7 @@ namespace Jallatia
                     // returns before this line.
                     Detector.reg_CCP = tempCCP;
 
-                    for (int i = 0; i < 5; i++) regCCPCopy[(int)DeviceSelected, i] = tempCCP[i];
+                    for (int i = 0; i < 5; i++) regCCPCopy[DeviceSelected, i] = tempCCP[i];
                 }
             }
             catch (Exception expn)
@@ -490,13 +490,13 @@ namespace Jallatia
                     data[1] = data[3] = data[4] = data[2];                  // ... so change data which is loaded from *.ini
                     Detector.reg_CCP = data;
                     for (int i = 0; i < 5; i++) 
-                        regCCPCopy[(int)DeviceSelected, i] = data[i];
+                        regCCPCopy[DeviceSelected, i] = data[i];
                 }
                 else
                 {
                     Detector.reg_CCP = data;
                     for (int i = 0; i < 5; i++) 
-                        regCCPCopy[(int)DeviceSelected,i] = data[i];
+                        regCCPCopy[DeviceSelected,i] = data[i];
                 }
             }
             catch (Exception expn)
@@ -530,7 +530,7 @@ namespace Jallatia
                 // this form's saved copy for the selected device; the other groups use the
                 // detector's current values.
                 byte[] temp = new byte[5];
-                for (i = 0; i < 5; i++) temp[i] = regCCPCopy[(int)DeviceSelected, i];
+                for (i = 0; i < 5; i++) temp[i] = regCCPCopy[DeviceSelected, i];
                 fillCPP(temp);
                 fillAFE(Detector.reg_AFE);
                 fillWUP(Detector.reg_WUP);            //Rewrite original Values back in field if input error occurs 

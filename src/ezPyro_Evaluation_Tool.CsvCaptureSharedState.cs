@@ -159,7 +159,7 @@ namespace Jallatia
                 if (dialog.maxNoSamples == 0)
                     aCSVwriter = new CSVFileWriter(CSVFileNameCopy, DerivedHeaderRow);
                 else if (dialog.isTime == true)
-                    aCSVwriter = new CSVFileWriter(CSVFileNameCopy, DerivedHeaderRow, TimeSpan.FromMilliseconds((double)dialog.maxNoSamples));
+                    aCSVwriter = new CSVFileWriter(CSVFileNameCopy, DerivedHeaderRow, TimeSpan.FromMilliseconds(dialog.maxNoSamples));
                 else
                     aCSVwriter = new CSVFileWriter(CSVFileNameCopy, DerivedHeaderRow, dialog.maxNoSamples);
 

@@ -756,7 +756,7 @@ namespace Jallatia
                 DutyCycleOnTime.Text = EmitterOnTime.ToString("N0");
                 DutyCycleOffTime.Text = EmitterOffTime.ToString("N0");
 
-                DutyCycleOnTimePercentage = ((float)EmitterOnTime / (float)EmitterPeriod) * 100;
+                DutyCycleOnTimePercentage = (EmitterOnTime / EmitterPeriod) * 100;
                 DutyCyclePercentageInputBox.Text = DutyCycleOnTimePercentage.ToString("N4");
 
                 // Timings are sent as bytes, so each half must fit in 0..255 to reach the hardware
@@ -799,7 +799,7 @@ namespace Jallatia
                 EmitterPeriod = Math.Max(2, Math.Min(500, EmitterPeriod));
 
                 // tempFloat is the period divided by 1000.
-                tempFloat = ((float)EmitterPeriod / (float)1000);
+                tempFloat = (EmitterPeriod / 1000f);
 
                 if (tempFloat < 2)
                 {
@@ -832,7 +832,7 @@ namespace Jallatia
                 DutyCycleOnTime.Text = EmitterOnTime.ToString("N0");
                 DutyCycleOffTime.Text = EmitterOffTime.ToString("N0");
 
-                DutyCycleOnTimePercentage = ((float)EmitterOnTime / (float)EmitterPeriod) * 100;
+                DutyCycleOnTimePercentage = (EmitterOnTime / EmitterPeriod) * 100;
                 DutyCyclePercentageInputBox.Text = DutyCycleOnTimePercentage.ToString("N4");
 
                 Detector.SetEmitterTimings((byte)EmitterOnTime, (byte)EmitterOffTime);
@@ -888,7 +888,7 @@ namespace Jallatia
 
                 // The percentage is derived from the stored times rather than read from the box.
                 // For example, 100 of 333 shows 30.0300.
-                DutyCycleOnTimePercentage = ((float)EmitterOnTime / (float)EmitterPeriod) * 100;
+                DutyCycleOnTimePercentage = (EmitterOnTime / EmitterPeriod) * 100;
                 DutyCyclePercentageInputBox.Text = DutyCycleOnTimePercentage.ToString("N4");
 
                 Detector.SetEmitterTimings((byte)EmitterOnTime, (byte)EmitterOffTime);
@@ -940,7 +940,7 @@ namespace Jallatia
                     DutyCycleOffTime.Text = EmitterOffTime.ToString("N4");
                 }
 
-                DutyCycleOnTimePercentage = ((float)EmitterOnTime / (float)EmitterPeriod) * 100;
+                DutyCycleOnTimePercentage = (EmitterOnTime / EmitterPeriod) * 100;
                 DutyCyclePercentageInputBox.Text = DutyCycleOnTimePercentage.ToString("N4");
                 DutyCycleOnTime.Text = EmitterOnTime.ToString("N0");
                 DutyCycleOffTime.BackColor = SystemColors.Window;
@@ -1438,13 +1438,13 @@ namespace Jallatia
             {
                 DutyCycleOnTimePercentage = Convert.ToInt16(DutyCyclePercentageInputBox.Text, 10);
 
-                EmitterOnTime = EmitterPeriod * ((float)DutyCycleOnTimePercentage / (float)100);
+                EmitterOnTime = EmitterPeriod * (DutyCycleOnTimePercentage / 100);
                 EmitterOnTime = (int)EmitterOnTime;
                 EmitterOffTime = EmitterPeriod - (int)EmitterOnTime;
                 DutyCycleOffTime.Text = EmitterOffTime.ToString("N0");
                 DutyCycleOnTime.Text = EmitterOnTime.ToString("N0");
 
-                DutyCycleOnTimePercentage = ((float)EmitterOnTime / (float)EmitterPeriod) * 100;
+                DutyCycleOnTimePercentage = (EmitterOnTime / EmitterPeriod) * 100;
                 DutyCyclePercentageInputBox.Text = DutyCycleOnTimePercentage.ToString("N4");
 
                 Detector.SetEmitterTimings((byte)EmitterOnTime, (byte)EmitterOffTime);
