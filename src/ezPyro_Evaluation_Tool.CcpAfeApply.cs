@@ -297,7 +297,7 @@ namespace Jallatia
                         {
                             // Invalid input: the boxes are restored from the detector's current
                             // values and the method returns before any write.
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
                     }
@@ -327,7 +327,7 @@ namespace Jallatia
                         } 
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                          }
                     }
@@ -351,7 +351,7 @@ namespace Jallatia
                         }
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
                     }
@@ -376,7 +376,7 @@ namespace Jallatia
                         }
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
                     }
@@ -401,7 +401,7 @@ namespace Jallatia
                         }
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
                     }
@@ -432,7 +432,7 @@ namespace Jallatia
                         }
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
 
@@ -452,7 +452,7 @@ namespace Jallatia
                         }
                         else
                         {
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             return;
                         }
                     }
@@ -531,7 +531,7 @@ namespace Jallatia
                 // detector's current values.
                 byte[] temp = new byte[5];
                 for (i = 0; i < 5; i++) temp[i] = regCCPCopy[DeviceSelected, i];
-                fillCPP(temp);
+                fillCCP(temp);
                 fillAFE(Detector.reg_AFE);
                 fillWUP(Detector.reg_WUP);            //Rewrite original Values back in field if input error occurs 
                 return;

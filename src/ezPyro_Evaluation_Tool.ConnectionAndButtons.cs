@@ -565,7 +565,7 @@ namespace Jallatia
                             byte[] regOriginal = new byte[7];
                             regOriginal = Detector.Config;
                             Detector.Config = regConfig;
-                            this.fillCPP(regCCP);
+                            this.fillCCP(regCCP);
                             // The 50 ms pauses are placed around the write, with the config
                             // switched before the first and restored after the second.
                             Thread.Sleep(50);
@@ -587,7 +587,7 @@ namespace Jallatia
                                 byte[] regOriginal = new byte[7];
                                 regOriginal = Detector.Config;
                                 Detector.Config = regConfig;
-                                this.fillCPP(regCCP);
+                                this.fillCCP(regCCP);
                                 Thread.Sleep(50);
                                 this.writeRegCCP();
                                 Thread.Sleep(50);
@@ -604,7 +604,7 @@ namespace Jallatia
                     byte[] regCCP = new byte[5];
                     for (int i = 0; i < 5; i++)
                         regCCP[i] = regCCPCopy[DeviceSelected, i];
-                    this.fillCPP(regCCP);
+                    this.fillCCP(regCCP);
                     return;
                 }
 
@@ -856,7 +856,7 @@ namespace Jallatia
             // read back into the boxes.
             Detector.ArranResetHW();
             System.Threading.Thread.Sleep(1000);
-            fillCPP(Detector.reg_CCP);
+            fillCCP(Detector.reg_CCP);
             fillAFE(Detector.reg_AFE);
             // The WUP registers are only shown when the detector is not in restricted performance
             // mode.
@@ -934,7 +934,7 @@ namespace Jallatia
         {
             Detector.ArranResetSoft();
             Thread.Sleep(1000);
-            fillCPP(Detector.reg_CCP);
+            fillCCP(Detector.reg_CCP);
             fillAFE(Detector.reg_AFE);
             if (Detector.RestrictedPerformance == false)
                 fillWUP(Detector.reg_WUP);
@@ -947,7 +947,7 @@ namespace Jallatia
             // resets.
             Detector.ArranResetFull();
             Thread.Sleep(1000);
-            fillCPP(Detector.reg_CCP);
+            fillCCP(Detector.reg_CCP);
             fillAFE(Detector.reg_AFE);
             if (Detector.RestrictedPerformance == false)
                 fillWUP(Detector.reg_WUP);

@@ -497,7 +497,7 @@ namespace Jallatia
         private void ChangeDevice(byte Ux)
         {
             Detector.SelectedDevice = Ux;
-            fillCPP(Detector.reg_CCP);
+            fillCCP(Detector.reg_CCP);
             fillAFE(Detector.reg_AFE);
             if (!Detector.RestrictedPerformance) fillWUP(Detector.reg_WUP);
         }

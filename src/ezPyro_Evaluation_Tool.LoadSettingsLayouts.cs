@@ -519,7 +519,7 @@ namespace Jallatia
                             writeRegCCPLoad(reg);
                             // The form's CCP fields show what the device reports after the write,
                             // not the strings read from the file.
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
 
                             //set the config back to config prior to load command (or to whichever device is currently selected)
 
@@ -986,7 +986,7 @@ namespace Jallatia
                     // Pause after selecting each device before its registers are read.
                     System.Threading.Thread.Sleep(50);
 
-                    fillCPP(Detector.reg_CCP);
+                    fillCCP(Detector.reg_CCP);
 
                     Detector.UpdateConfigSetting(currentConfig);
                 }
@@ -1084,7 +1084,7 @@ namespace Jallatia
                 System.Threading.Thread.Sleep(50);
                 // CCP fields come from the copy taken before the config changed, not from the
                 // registers read now.
-                fillCPP(Original);
+                fillCCP(Original);
                 System.Threading.Thread.Sleep(50);
                 fillAFE(Detector.reg_AFE);
                 System.Threading.Thread.Sleep(50);

@@ -173,7 +173,7 @@ namespace Jallatia
                     // is replaced by the last stored values.
                     for (int i = 0; i < 5; i++)
                         retVal1[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal1);
+                    fillCCP(retVal1);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }
@@ -303,7 +303,7 @@ namespace Jallatia
                     byte[] retVal1 = new byte[5];
                     for (int i = 0; i < 5; i++)
                         retVal1[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal1);
+                    fillCCP(retVal1);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }
@@ -433,7 +433,7 @@ namespace Jallatia
                     // regCCPCopy. It then reloads the stored AFE and WUP images into the boxes.
                     for (int i = 0; i < 5; i++)
                         retVal[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal);
+                    fillCCP(retVal);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }
@@ -558,7 +558,7 @@ namespace Jallatia
                     byte[] retVal = new byte[5];
                     for (int i = 0; i < 5; i++)
                         retVal[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal);
+                    fillCCP(retVal);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }
@@ -674,7 +674,7 @@ namespace Jallatia
                     byte[] retVal = new byte[5];
                     for (int i = 0; i < 5; i++)
                         retVal[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal);
+                    fillCCP(retVal);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }
@@ -790,7 +790,7 @@ namespace Jallatia
                     byte[] retVal = new byte[5];
                     for (int i = 0; i < 5; i++)
                         retVal[i] = regCCPCopy[DeviceSelected, i];
-                    fillCPP(retVal);
+                    fillCCP(retVal);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
                 }

@@ -147,7 +147,7 @@ namespace Jallatia
                             previousConfig = Detector.Config;
                             Detector.Config = adrSet1;
 
-                            fillCPP(ccpReg);
+                            fillCCP(ccpReg);
                             // The register load is placed between 50 ms pauses, so consecutive
                             // writes to the device are spaced apart in time.
                             Thread.Sleep(50);
@@ -170,7 +170,7 @@ namespace Jallatia
                                     previousConfig = Detector.Config;
                                     Detector.Config = adrSet2;
 
-                                    fillCPP(ccpReg);
+                                    fillCCP(ccpReg);
                                     Thread.Sleep(50);
                                     writeRegCCPLoad(ccpReg);
                                     Thread.Sleep(50);
@@ -186,7 +186,7 @@ namespace Jallatia
                                 previousConfig = Detector.Config;
                                 Detector.Config = adrSet2;
 
-                                fillCPP(ccpReg);
+                                fillCCP(ccpReg);
                                 Thread.Sleep(50);
                                 writeRegCCPLoad(ccpReg);
                                 Thread.Sleep(50);
@@ -214,7 +214,7 @@ namespace Jallatia
 
                     // The AFE and WUP views are refilled from the detector's current registers, so
                     // their text boxes also drop any unconfirmed edits.
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 
@@ -296,7 +296,7 @@ namespace Jallatia
                             previousConfig = Detector.Config;
                             Detector.Config = adrSet1;
 
-                            fillCPP(ccpReg);
+                            fillCCP(ccpReg);
                             Thread.Sleep(50);
                             writeRegCCPLoad(ccpReg);
                             Thread.Sleep(50);
@@ -313,7 +313,7 @@ namespace Jallatia
                                 previousConfig = Detector.Config;
                                 Detector.Config = adrSet2;
 
-                                fillCPP(ccpReg);
+                                fillCCP(ccpReg);
                                 Thread.Sleep(50);
                                 writeRegCCPLoad(ccpReg);
                                 Thread.Sleep(50);
@@ -335,7 +335,7 @@ namespace Jallatia
                     for (int i = 0; i < 5; i++)
                         ccpReg[i] = regCCPCopy[DeviceSelected, i];
 
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 
@@ -413,7 +413,7 @@ namespace Jallatia
                             previousConfig = Detector.Config;
                             Detector.Config = adrSet1;
 
-                            fillCPP(ccpReg);
+                            fillCCP(ccpReg);
                             Thread.Sleep(50);
                             writeRegCCPLoad(ccpReg);
                             Thread.Sleep(50);
@@ -430,7 +430,7 @@ namespace Jallatia
                                 previousConfig = Detector.Config;
                                 Detector.Config = adrSet2;
 
-                                fillCPP(ccpReg);
+                                fillCCP(ccpReg);
                                 Thread.Sleep(50);
                                 writeRegCCPLoad(ccpReg);
                                 Thread.Sleep(50);
@@ -452,7 +452,7 @@ namespace Jallatia
                     for (int i = 0; i < 5; i++)
                         ccpReg[i] = regCCPCopy[DeviceSelected, i];
 
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 
@@ -530,7 +530,7 @@ namespace Jallatia
                             previousConfig = Detector.Config;
                             Detector.Config = adrSet1;
 
-                            fillCPP(ccpReg);
+                            fillCCP(ccpReg);
                             Thread.Sleep(50);
                             writeRegCCPLoad(ccpReg);
                             Thread.Sleep(50);
@@ -547,7 +547,7 @@ namespace Jallatia
                                 previousConfig = Detector.Config;
                                 Detector.Config = adrSet2;
 
-                                fillCPP(ccpReg);
+                                fillCCP(ccpReg);
                                 Thread.Sleep(50);
                                 writeRegCCPLoad(ccpReg);
                                 Thread.Sleep(50);
@@ -569,7 +569,7 @@ namespace Jallatia
                     for (int i = 0; i < 5; i++)
                         ccpReg[i] = regCCPCopy[DeviceSelected, i];
 
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 
@@ -759,7 +759,7 @@ namespace Jallatia
                     for (int i = 0; i < 5; i++)
                         ccpReg[i] = regCCPCopy[DeviceSelected, i];
 
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 
@@ -895,7 +895,7 @@ namespace Jallatia
                     for (int i = 0; i < 5; i++)
                         ccpReg[i] = regCCPCopy[DeviceSelected, i];
 
-                    fillCPP(ccpReg);
+                    fillCCP(ccpReg);
                     fillAFE(Detector.reg_AFE);
                     fillWUP(Detector.reg_WUP);
 

@@ -205,7 +205,7 @@ namespace Jallatia
                 byte[] BufferReg2 = new byte[7];
                 BufferReg2 = Detector.Config;
                 Detector.Config = BufferReg;
-                fillCPP(Detector.reg_CCP);
+                fillCCP(Detector.reg_CCP);
                 Detector.Config = BufferReg2;
             }
             catch (Exception)

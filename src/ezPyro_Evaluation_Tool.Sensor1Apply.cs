@@ -164,7 +164,7 @@ namespace Jallatia
                             regCCP[2] = Convert.ToByte(MultiViewSensor1CCPTextBox.Text, 2);
 
                             // Changes the content in all CCP text Boxes
-                            fillCPP(regCCP);
+                            fillCCP(regCCP);
 
                             // change the value of the Active window to that of the GUI
                             if (DeviceSelected == 0)
@@ -215,7 +215,7 @@ namespace Jallatia
                         }
 
 
-                        fillCPP(regCCP);
+                        fillCCP(regCCP);
                         // Changes the content in all AFE text Boxes (without change)
                         fillAFE(Detector.reg_AFE);
                         // Changes the content in all WUP text Boxes (without change)

@@ -104,7 +104,7 @@ namespace Jallatia
                 byte[] registerArray = (byte[])ezPyro_Evaluation_Tool.Detector._reg_AFE.Clone();
                 registerArray[ezPyro_Evaluation_Tool.Detector.SelectedDevice + 1] = this.SequencedAFEP;
                 ezPyro_Evaluation_Tool.Detector.reg_AFE = registerArray;
-                this.fillCPP(ezPyro_Evaluation_Tool.Detector.reg_CCP);
+                this.fillCCP(ezPyro_Evaluation_Tool.Detector.reg_CCP);
                 this.fillAFE(ezPyro_Evaluation_Tool.Detector.reg_AFE);
                 // Feedback codes 12 and 14 both give 3200fF in updateStrings. Code 12 is moved to
                 // 14 after it has already been written, so only the following steps see the

@@ -226,7 +226,7 @@ namespace Jallatia
                             updateBoardNumberText();
                             toolStripStatusLabelPort.Text = "Connected to : " + Detector.productString + " on " + Detector.comPort;
                             toolStripStatusLabelAsic.Text = "Asic Version : " + Convert.ToString(Detector.readAsicVersion()[0], 2).PadLeft(8, '0');
-                            fillCPP(Detector.reg_CCP);
+                            fillCCP(Detector.reg_CCP);
                             fillAFE(Detector.reg_AFE);
                             if (Detector.RestrictedPerformance)
                             {
@@ -534,18 +534,18 @@ namespace Jallatia
         /// The detailed view shows all five bytes. The multi-view panels show only byte 2, except
         /// in non-multi 2x2 mode, which shows bytes 1-4 across the four panels.
         /// </summary>
-        private void fillCPP(Byte[] tempCPP)
+        private void fillCCP(Byte[] tempCCP)
         {
             if (DetailedView)
             {
-                textBoxCCP0.Text = Convert.ToString(tempCPP[0], 2).PadLeft(8, '0');
-                textBoxCCP1.Text = Convert.ToString(tempCPP[1], 2).PadLeft(8, '0');
-                textBoxCCP2.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                textBoxCCP3.Text = Convert.ToString(tempCPP[3], 2).PadLeft(8, '0');
-                textBoxCCP4.Text = Convert.ToString(tempCPP[4], 2).PadLeft(8, '0');
+                textBoxCCP0.Text = Convert.ToString(tempCCP[0], 2).PadLeft(8, '0');
+                textBoxCCP1.Text = Convert.ToString(tempCCP[1], 2).PadLeft(8, '0');
+                textBoxCCP2.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                textBoxCCP3.Text = Convert.ToString(tempCCP[3], 2).PadLeft(8, '0');
+                textBoxCCP4.Text = Convert.ToString(tempCCP[4], 2).PadLeft(8, '0');
                 for (int i = 0; i < 5; i++)
                 {
-                    regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                    regCCPCopy[DeviceSelected, i] = tempCCP[i];
                 }
                 textBoxCCP0.BackColor = SystemColors.Window;
                 textBoxCCP1.BackColor = SystemColors.Window;
@@ -568,34 +568,34 @@ namespace Jallatia
                 {
                     if (DeviceSelected == 0)
                     {
-                        MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                        MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                            regCCPCopy[DeviceSelected, i] = tempCCP[i];
                         }
                     }
                     else if (DeviceSelected == 1)
                     {
-                        MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                        MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                            regCCPCopy[DeviceSelected, i] = tempCCP[i];
                         }
                     }
                     else if (DeviceSelected == 2)
                     {
-                        MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                        MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                            regCCPCopy[DeviceSelected, i] = tempCCP[i];
                         }
                     }
                     else if (DeviceSelected == 3)
                     {
-                        MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                        MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                            regCCPCopy[DeviceSelected, i] = tempCCP[i];
                         }
                     }
                     if (DeviceSelected == 0) MultiViewSensor1_Applied();
@@ -605,17 +605,17 @@ namespace Jallatia
                 }
                 else if (MultiProgrammingMode) //MODIFIED SINGLE PIXEL PROGRAMMING (2x2 or not), SINGLE SELECTION, MULTI OUTPUT.
                 {
-                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
                     // In multi-programming mode the same five bytes are copied to every available
                     // device.
                     for (int j = 0; j < DevicesAvailable; j++)
                     {
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[j, i] = tempCPP[i];
+                            regCCPCopy[j, i] = tempCCP[i];
                         }
                     }
                     MultiViewSensor1_Applied();
@@ -632,28 +632,28 @@ namespace Jallatia
                 Detector.SelectedDevice = DeviceSelected;
                 if (!MultiProgrammingMode)
                 {
-                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCPP[1], 2).PadLeft(8, '0');
-                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCPP[3], 2).PadLeft(8, '0');
-                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCPP[4], 2).PadLeft(8, '0');
+                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCCP[1], 2).PadLeft(8, '0');
+                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCCP[3], 2).PadLeft(8, '0');
+                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCCP[4], 2).PadLeft(8, '0');
 
                     for (int i = 0; i < 5; i++)
                     {
-                        regCCPCopy[DeviceSelected, i] = tempCPP[i];
+                        regCCPCopy[DeviceSelected, i] = tempCCP[i];
                     }
                 }
                 else if (MultiProgrammingMode)
                 {
-                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
-                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCPP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor1CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor2CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor3CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
+                    MultiViewSensor4CCPTextBox.Text = Convert.ToString(tempCCP[2], 2).PadLeft(8, '0');
 
                     for (int j = 0; j < DevicesAvailable; j++)
                     {
                         for (int i = 0; i < 5; i++)
                         {
-                            regCCPCopy[j, i] = tempCPP[i];
+                            regCCPCopy[j, i] = tempCCP[i];
                         }
                     }
                 }
