@@ -11,11 +11,11 @@ namespace Jallatia
     {
         private byte ConfigPassed;
 
-        public int NumberOfChannels = new int();
-        public bool NewValuesReady = new bool();
-        public int EmitterPeriod = new int();
-        public int SamplePeriod = new int();
-        public int SamplesPerPeriod = new int();
+        public int NumberOfChannels = 0;
+        public bool NewValuesReady = false;
+        public int EmitterPeriod = 0;
+        public int SamplePeriod = 0;
+        public int SamplesPerPeriod = 0;
         public DataArrivedEvent inEvent = null;
         public DataArrivedEvent outEvent = null;
 

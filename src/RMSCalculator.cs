@@ -9,7 +9,7 @@ namespace Jallatia
     /// </summary>
     public class RMSCalculator
     {
-        public byte NumChannels = new byte();
+        public byte NumChannels = 0;
         private int rmsCnt;
         private int dataCnt;
         private int filterCnt;
